@@ -1,0 +1,17 @@
+using System.Windows;
+using SD_Common.Utils;
+using SDManager2.Common;
+using SDManager2.Common.Setting;
+using SDManager2.Common.Utils;
+using SDManager2.Communicate;
+using SDManager2.Properties;
+
+namespace SDManager2.ViewModels
+{
+    /// <summary>
+    /// パスワードクリア画面の振る舞いを定義します。
+    /// </summary>
+    public class CPasswordClearViewModel : CViewModelBase
+    {
+    }
+}
