@@ -6,8 +6,6 @@ using System.Windows.Threading;
 
 using SDManager2.Graph;
 using SDManager2.ViewModels;
-using SDManager2.Process;
-using SDManager2.Common.Object;
 using SDManager2.Common.Setting;
 using SDManager2.Common.Data;
 

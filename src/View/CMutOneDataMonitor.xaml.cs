@@ -17,9 +17,7 @@ using System.Windows.Media;
 
 using SDManager2.Common.Data;
 using SDManager2.Graph;
-using SDManager2.Common.LogPie;
 using SDManager2.ViewModels;
-using SDManager2.Front;
 
 namespace SDManager2.View
 {

@@ -8,9 +8,7 @@ using System.Windows.Threading;
 
 using SDManager2.Common.Data;
 using SDManager2.Common.Setting;
-using SDManager2.Common.Timer;
 using SDManager2.Graph;
-using SDManager2.OperatingIO;
 using SDManager2.ViewModels;
 using SDManager2.ViewModels.Parameter;
 

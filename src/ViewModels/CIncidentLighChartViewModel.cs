@@ -13,8 +13,6 @@ using SDManager2.Common;
 using SDManager2.ViewModels.Parameter;
 using SDManager2.Common.Setting;
 using SDManager2.View;
-using SDManager2.Common.Functions;
-using SDManager2.Common.Stream;
 using System.Windows;
 
 using SDManager2.Common.Data;

@@ -8,8 +8,6 @@
 using System.Windows.Input;
 using SDManager2.Common;
 using SDManager2.View;
-using SDManager2.Common.Functions;
-using SDManager2.Common.Stream;
 using System.Windows;
 using SDManager2.Common.Setting;
 

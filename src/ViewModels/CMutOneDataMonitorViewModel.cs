@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SDManager2.Common;
+using Setting = SDManager2.Common.Setting;
 using SDManager2.Common.Data;
 using System.Windows.Media.Imaging;
 using SDManager2.ViewModels.Parameter;

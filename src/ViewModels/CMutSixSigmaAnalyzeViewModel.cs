@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using CommonResource = SDManager2.Properties.Resources;
 using SDManager2.Common;
+using Setting = SDManager2.Common.Setting;
 using SDManager2.Common.Data;
 using SDManager2.View;
 

@@ -2,7 +2,6 @@ using SDManager2.Common;
 using SDManager2.Common.Setting;
 using SDManager2.Properties;
 using System.Windows;
-using SD_Common.Msg;
 
 namespace SDManager2.ViewModels
 {

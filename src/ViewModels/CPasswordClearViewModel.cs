@@ -1,9 +1,6 @@
 using System.Windows;
-using SD_Common.Utils;
 using SDManager2.Common;
 using SDManager2.Common.Setting;
-using SDManager2.Common.Utils;
-using SDManager2.Communicate;
 using SDManager2.Properties;
 
 namespace SDManager2.ViewModels

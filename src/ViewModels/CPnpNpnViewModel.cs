@@ -3,16 +3,10 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 
-using SD_Common.Msg;
-using SD_Common.Utils;
 
 using SDManager2.Common;
 using SDManager2.Common.Setting;
-using SDManager2.Property.Status;
 
-using SDManager2.Common.Utils;
-using SDManager2.Communicate;
-using SDManager2.Models;
 using SDManager2.Properties;
 using SDManager2.ViewModels.Parameter;
 

@@ -1,6 +1,5 @@
 using SDManager2.Common.Data;
 using SDManager2.Common.Setting;
-using SDManager2.ViewModels.Function;
 using System;
 
 namespace SDManager2.ViewModels.Parameter

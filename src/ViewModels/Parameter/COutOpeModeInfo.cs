@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SDManager2.Properties;
 using System;
+using SDManager2.Common.Setting;
 
 namespace SDManager2.ViewModels.Parameter
 {
