@@ -6,7 +6,7 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using ChartGraph;
+using ToolTipInfo = SDManager2.Graph.ChartGraph.ToolTipInfo;
 
 /// <summary>
 ///光軸情報表示機能のクラス

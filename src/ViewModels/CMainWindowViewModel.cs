@@ -117,6 +117,13 @@ namespace SDManager2.ViewModels
         /// </summary>
         public static bool DbWillDataReadAdminMode { get; set; }
 
+        // ---- 各画面の ViewModel (画面を開いたときに作成する) ----
+        // main window and dialogs
+        // setting pages: blanking and warning zone
+        // setting pages: muting, outputs and lamps, interlock, pre-reset, PNP/NPN, resolution, response, recovery
+        // monitor pages: light charts and lists
+        // monitor pages: status, muting monitor and statistics, logs
+
         /// <summary>
         /// モニタ機能の表示更新
         /// </summary>
