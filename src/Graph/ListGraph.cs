@@ -327,6 +327,7 @@ namespace SDManager2.Graph
         /// <param name="DclWarningZone">Warning Zone機能の一度読込み時の値</param>
         public void SetWarningZone(CWarningZoneFunc DclWarningZone, int BeamsNum)
         {
+            WarningZone.Clear();
             //機能選択が無効でない場合
             if (DclWarningZone.GetWarningZoneType().Equals(EWarningZoneType.DISABLED) == false)
             {
@@ -357,6 +358,7 @@ namespace SDManager2.Graph
         /// <param name="DclMutZone">MutingZone</param>
         public void SetMutZone(CMutFunc DclMutFunc, CMutZone DclMutZone)
         {
+            MutZone.Clear();
             //MutingZoneが有効であった場合
             if (DclMutFunc.DbMutSetting)
             {
@@ -382,6 +384,7 @@ namespace SDManager2.Graph
         /// <param name="DclSpecifiedBeam">Designated Beam Out機能の一度読込み時の値</param>
         public void SetDesignatedBeam(CSpecifiedBeamSetting DclSpecifiedBeam)
         {
+            DesignatedBeamOutZone.Clear();
             //機能設定値がENABLEの場合
             if (DclSpecifiedBeam.GetFuncSetting())
             {

@@ -1041,7 +1041,7 @@ namespace SDManager2.IFU
             if (DeErrorCode == EErrorCode.NORMAL)
             {
                 DeCommandType = ECommandType.CMD_PARAM_AREA_INTG_LOAD_OPEN_CLOSE_CNT_LOG;
-                DstrRequestCommand = CMaintenanceInformationPowerONTimeLogCmd.GetRequestCommand(DeCommandType);
+                DstrRequestCommand = CLoadOpenCloseCountLogCmd.GetRequestCommand(DeCommandType);
                 DclResCommandInfo = ExecSendCommand(DstrRequestCommand, DeCommandType, DiChannel, ESensorMode.NONE);
                 DeErrorCode = DclResCommandInfo.GetErrorCode();
             }

@@ -1,5 +1,5 @@
 /*
- * Builds the About window from its XAML; this constructor sets no label text itself.
+ * Builds the About window from its XAML and shows the program's assembly version.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -14,6 +14,7 @@ namespace SDManager2.View
         public CAbout()
         {
             InitializeComponent();
+            lblVersion.Content = "SDManager2 Version " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
         }
     }
 }

@@ -421,11 +421,11 @@ namespace SDManager2.View
             // 固定
             CFixBlankingFunc DclFixBlankingFunc
                 = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-            CFixBlanking DclFixBlanking0
+            Common.Data.CFixBlanking DclFixBlanking0
                 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
-            CFixBlanking DclFixBlanking1
+            Common.Data.CFixBlanking DclFixBlanking1
                = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
-            CFixBlanking DclFixBlanking2
+            Common.Data.CFixBlanking DclFixBlanking2
                 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
 
             DclChartGraph.SetFixBlankZone(DclFixBlankingFunc,
@@ -434,7 +434,7 @@ namespace SDManager2.View
             // 浮遊
             CFltBlankingFunc DclFltBlankingFunc
                 = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             if ((CMainWindowViewModel.DbFltFunc[DiTarget] == true) || (CMainWindowViewModel.DbReducedFunc[DiTarget] == true))
             {
                 DclFltBlanking.SetFuncSetting(true);
@@ -615,7 +615,7 @@ namespace SDManager2.View
                 CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget));
 
             // 浮遊
-            CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             if ((CMainWindowViewModel.DbFltFunc[DiTarget] == true) || (CMainWindowViewModel.DbReducedFunc[DiTarget] == true))
             {
                 DclFltBlanking.SetFuncSetting(true);
@@ -886,6 +886,11 @@ namespace SDManager2.View
          **********************************************************************/
         private void onSelectRangeX(object DclSender, SelectionChangedEventArgs DclEvent)
         {
+            // 画面構築中 (DataContext 設定時の選択) はチャート未作成
+            if (DclChartGraph == null)
+            {
+                return;
+            }
             // ビーム数を取得する
             Int32 DiTarget
                                 = CMainWindowViewModel.DclAppInfo.DISelectChannel;
@@ -915,6 +920,24 @@ namespace SDManager2.View
         }
         #endregion
 
+        #region 設定エリア選択時
+        // 選択値はバインディングで ViewModel に反映済み
+        private void OnSelectMuteZone(object DclSender, SelectionChangedEventArgs DclEvent)
+        {
+            GetContext().Cmd_SelectMuteZone.Execute(null);
+        }
+
+        private void OnSelectBottomBeam(object DclSender, SelectionChangedEventArgs DclEvent)
+        {
+            GetContext().Cmd_SelectBottomBeam.Execute(null);
+        }
+
+        private void OnSelectTopBeam(object DclSender, SelectionChangedEventArgs DclEvent)
+        {
+            GetContext().Cmd_SelectTopBeam.Execute(null);
+        }
+        #endregion
+
         #region X軸の表示情報を変更する処理
         /***********************************************************************
          * @brief   X軸の表示情報を変更する処理
@@ -928,7 +951,7 @@ namespace SDManager2.View
             // ビームの切り替え時にX軸の表示変更
             if (DclThisViewModel != null)
             {
-                if (DclThisViewModel.SelectGraphViewType == EGraph.BeamStatus)
+                if (DclThisViewModel.SelectGraphViewType == EGraphViewType.WIDTH_BEAM)
                 {
                     DclChartGraph.IsBeams = true;
                     DclChartGraph.bIsAreaChanged = true;

@@ -268,14 +268,14 @@ namespace SDManager2.View
 			CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
 
             // 何かファイル読み込みを行っているか
-            if ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.RESET && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclFixBlankingFunc.SetFixBlankingFunc( false );
             }
 
-            CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0( DiTarget );
-            CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1( DiTarget );
-            CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2( DiTarget );
+            Common.Data.CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0( DiTarget );
+            Common.Data.CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1( DiTarget );
+            Common.Data.CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2( DiTarget );
 			DclChartGraph.SetFixBlankZone(
 				DclFixBlankingFunc,
 				DclFixBlanking_0,
@@ -284,7 +284,7 @@ namespace SDManager2.View
 
 			// フレキシブルブランキング
 			CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-			CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiTarget );
+			Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiTarget );
 			if ( CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget] )
 			{
 				DclFltBlanking_0.SetFuncSetting( true );
@@ -295,7 +295,7 @@ namespace SDManager2.View
 			}
 
             // 何かファイル読み込みを行っているか
-            if ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.RESET && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
 				DclFltBlankingFunc.SetFltBlankingFunc( false );
             }
@@ -311,9 +311,9 @@ namespace SDManager2.View
 
             // 何かファイル読み込みを行っているか
 			//	ホライズナルのみ有効
-            if (    (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.RESET) 
+            if (    (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ) 
                  && (CMainWindowViewModel.DclAppInfo.IsFileRead == false             )
-		         && (DclWarningZoneFunc.GetZoneType() == EWarningZoneType.HORIZONTAL )  )
+		         && (DclWarningZoneFunc.GetWarningZoneType() == EWarningZoneType.DISABLED )  )
             {
 				DclWarningZoneFunc.SetWarningZoneType( EWarningZoneType.DISABLED );
             }
@@ -325,7 +325,7 @@ namespace SDManager2.View
 			CMutFunc DclMutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
 
             // 何かファイル読み込みを行っているか
-            if ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.RESET && CMainWindowViewModel.DclAppInfo.IsFileRead == false )
+            if ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && CMainWindowViewModel.DclAppInfo.IsFileRead == false )
             {
                 DclMutFunc.DbMutSetting = false;
             }
@@ -337,7 +337,7 @@ namespace SDManager2.View
 				CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting( DiTarget );
 
             // 何かファイル読み込みを行っているか
-            if ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.RESET && CMainWindowViewModel.DclAppInfo.IsFileRead == false )
+            if ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && CMainWindowViewModel.DclAppInfo.IsFileRead == false )
             {
 				DclSpecifiedBeamSetting.SetFuncSetting( false );
             }
@@ -556,6 +556,17 @@ namespace SDManager2.View
 			}
 
 			return	DbWorking;
+		}
+
+		/// <summary>
+		///	コンボボックス選択変更: Tag に結び付けたコマンドを実行 (表示前の初期化中は描画しない)
+		/// </summary>
+		private void OnSelectionChanged( object sender, SelectionChangedEventArgs e )
+		{
+			if ( IsLoaded )
+			{
+				( ( sender as FrameworkElement ).Tag as ICommand ).Execute( null );
+			}
 		}
 
 		/// <summary>

@@ -237,20 +237,20 @@ namespace SDManager2.View
             // 現在の設定値を保持する為に固定フィルタ機能を取得
             CFixBlankingFunc DclFixBlankingFunc = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
 
-            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.EReadState.UNREAD)
+            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.ReadState.NO_READ)
                 && (ViewModels.CMainWindowViewModel.DclAppInfo.IsFileRead != true))
             {
                 DclFixBlankingFunc.SetFixBlankingFunc(false);
             }
 
             // 固定フィルタ情報をそれぞれ登録する
-            CFixBlanking DclFixBlanking1 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
-            CFixBlanking DclFixBlanking2 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
-            CFixBlanking DclFixBlanking3 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking1 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking2 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking3 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
 
             // 現在の設定値を保持する為に動的フィルタ機能を取得
             CFltBlankingFunc DclFltBlankingFunc = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking1 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFltBlanking1 = ViewModels.CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
 
             if (ViewModels.CMainWindowViewModel.DbFltFunc[DiTarget] || ViewModels.CMainWindowViewModel.DbReducedFunc[DiTarget])
             {
@@ -261,7 +261,7 @@ namespace SDManager2.View
                 DclFltBlanking1.SetFuncSetting(false);
             }
 
-            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.EReadState.UNREAD)
+            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.ReadState.NO_READ)
                 && (ViewModels.CMainWindowViewModel.DclAppInfo.IsFileRead != true))
             {
                 DclFltBlankingFunc.SetFltBlankingFunc(false);
@@ -276,7 +276,7 @@ namespace SDManager2.View
             // 警告ゾーン機能
             CWarningZoneFunc DclWarningZoneFunc = ViewModels.CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiTarget);
 
-            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.EReadState.UNREAD)
+            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.ReadState.NO_READ)
                 && (ViewModels.CMainWindowViewModel.DclAppInfo.IsFileRead != true))
             {
                 DclWarningZoneFunc.SetWarningZoneType(EWarningZoneType.DISABLED);     // 警告ゾーンタイプ
@@ -287,7 +287,7 @@ namespace SDManager2.View
             // MUTゾーン
             CMutFunc DclMutFunc = ViewModels.CMainWindowViewModel.DclSettingParameter.GetMutFunc();
 
-            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.EReadState.UNREAD)
+            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.ReadState.NO_READ)
                 && (ViewModels.CMainWindowViewModel.DclAppInfo.IsFileRead != true))
             {
                 DclMutFunc.DbMutSetting = false;
@@ -300,7 +300,7 @@ namespace SDManager2.View
             // 指定ビーム最大化
             CSpecifiedBeamSetting DclSpecifiedBeamSetting = ViewModels.CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting(DiTarget);
 
-            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.EReadState.UNREAD)
+            if ((ViewModels.CMainWindowViewModel.DclAppInfo.DeReadState == SDManager2.Common.Setting.ReadState.NO_READ)
                 && (ViewModels.CMainWindowViewModel.DclAppInfo.IsFileRead != true))
             {
                 DclSpecifiedBeamSetting.SetFuncSetting(false);

@@ -117,7 +117,7 @@ namespace SDManager2.View
             {
                 m_DclWorker.Dispose();
             }
-            (this.DataContext as CInterferenceLightListViewModel).BtnName = Properties.Resources.IncidentLight_Start;	//"計測開始";
+            (this.DataContext as CInterferenceLightListViewModel).BtnName = Properties.Resources.InterferenceLight_Start;	//"計測開始";
         }
 
         /// <summary>
@@ -184,20 +184,20 @@ namespace SDManager2.View
 
             // 固定ブランキング
             CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.OFFLINE && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclFixBlankingFunc.SetFixBlankingFunc(false);
             }
 
-            CFixBlanking DclFixBlanking_00 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
-            CFixBlanking DclFixBlanking_01 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
-            CFixBlanking DclFixBlanking_02 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking_00 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking_01 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking_02 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
 
             DclListGraph.SetFixBlankZone(DclFixBlankingFunc, DclFixBlanking_00, DclFixBlanking_01, DclFixBlanking_02);
 
             // 浮動ブランキング
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlank = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFltBlank = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
 
             if (CMainWindowViewModel.DbFltFunc[DiTarget] ||
                 CMainWindowViewModel.DbReducedFunc[DiTarget] )
@@ -209,7 +209,7 @@ namespace SDManager2.View
                 DclFltBlank.SetFuncSetting(false);
             }
 
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.OFFLINE && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclFltBlank.SetFuncSetting(false);
             }
@@ -218,7 +218,7 @@ namespace SDManager2.View
 
             // 警告出力
             CWarningZoneFunc DclWarningZoneFunc = CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiTarget);
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.OFFLINE && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclWarningZoneFunc.SetWarningZoneType(EWarningZoneType.DISABLED);
             }
@@ -226,7 +226,7 @@ namespace SDManager2.View
 
             // MUT
             CMutFunc DclMutZoneFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.OFFLINE && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclMutZoneFunc.DbMutSetting = false;
             }
@@ -235,7 +235,7 @@ namespace SDManager2.View
 
             // 指定ビーム
             CSpecifiedBeamSetting DclSpecifiedBeamSetting = CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting(DiTarget);
-			if ((CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.OFFLINE) && (CMainWindowViewModel.DclAppInfo.IsFileRead == false))
+			if ((CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ) && (CMainWindowViewModel.DclAppInfo.IsFileRead == false))
 			{
                 DclSpecifiedBeamSetting.SetFuncSetting(false);
 			}
@@ -289,7 +289,7 @@ namespace SDManager2.View
             {
                 // 計測強制終了
                 m_DclWorker.CancelAsync();
-                (this.DataContext as CInterferenceLightListViewModel).BtnName = Properties.Resources.IncidentLight_Start;	//"計測開始";
+                (this.DataContext as CInterferenceLightListViewModel).BtnName = Properties.Resources.InterferenceLight_Start;	//"計測開始";
             }
             else
             {

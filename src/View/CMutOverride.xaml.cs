@@ -380,9 +380,9 @@ namespace SDManager2.View
 
             CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
 
-            CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTargetNum);
-            CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTargetNum);
-            CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTargetNum);
+            Common.Data.CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTargetNum);
+            Common.Data.CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTargetNum);
+            Common.Data.CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTargetNum);
 
             // Fixed
             this.DclChartGraph.SetFixBlankZone(DclFixBlankingFunc, DclFixBlanking_0, DclFixBlanking_1, DclFixBlanking_2);
@@ -390,7 +390,7 @@ namespace SDManager2.View
 
             // Floating
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTargetNum);
+            Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTargetNum);
 
             // The floating blanking flag is set on whenever floating or reduced resolution is on
             // for the channel, and cleared otherwise, before it is passed to the chart.
@@ -398,11 +398,11 @@ namespace SDManager2.View
             {
                 // ºÒ¿öÆÄ ÇÇ»ýÀ» ÀÌ¿ëÇÏ°Ô µÇ¸é ·±Åº
                 // Floating º®Å· ±â´É¼³Á¤ÀÌ ÀÚµ¿À¸·Î ¼³Á¤µÊ.
-                DclFltBlanking_0.DbFuncSetting = true;
+                DclFltBlanking_0.SetFuncSetting(true);
             }
             else
             {
-                DclFltBlanking_0.DbFuncSetting = false;
+                DclFltBlanking_0.SetFuncSetting(false);
             }
 
             this.DclChartGraph.SetFltBlankZone(DclFltBlankingFunc, DclFltBlanking_0);
@@ -735,6 +735,11 @@ namespace SDManager2.View
 
         private void onSelectRangeX(object DclSender, System.Windows.Controls.SelectionChangedEventArgs DclEvent)
         {
+            // Selection made while the DataContext is joined, before the chart exists.
+            if (this.DclChartGraph == null)
+            {
+                return;
+            }
             // A range change can change the X-axis type, so the whole chart is rebuilt rather than
             // only the lines.
             this.DrawGraph();
@@ -748,7 +753,7 @@ namespace SDManager2.View
             CMutOverrideViewModel DclContext = (CMutOverrideViewModel)this.DataContext;
             if (DclContext != null)
             {
-                if (DclContext.SelectGraphViewType == EGraphViewType.EGVT_BEAMS)
+                if (DclContext.SelectGraphViewType == EGraphViewType.WIDTH_BEAM)
                 {
                     // Beams (Num)
                     this.DclChartGraph.IsBeams = true;

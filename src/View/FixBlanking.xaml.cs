@@ -64,7 +64,7 @@ namespace SDManager2.View
         {
             InitializeComponent();
             DataContext = CMainWindowViewModel.DclVmFixBlanking;
-            CMainWindowViewModel.DclVmFixBlanking.DrawGraphCallback = DrawGraph;
+            CMainWindowViewModel.DclVmFixBlanking.DrawGraphCallBack = DrawGraph;
             CMainWindowViewModel.DclVmFixBlanking.GetTeachInAreaCallback = GetTeachInArea;
             CMainWindowViewModel.DclVmFixBlanking.UpdateInitDelegate = StartReceivingLight;
             CMainWindowViewModel.DclVmFixBlanking.SetLineNumCallback = SetLineNum;
@@ -285,7 +285,7 @@ namespace SDManager2.View
                 CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget),
                 CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget));
             // 速度にリンクするかどうかの判定
-            CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            SDManager2.Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             if (CMainWindowViewModel.DbFltFunc[DiTarget] == true || CMainWindowViewModel.DbReducedFunc[DiTarget] == true)
             {
                 DclFltBlanking_0.SetFuncSetting(true);
@@ -312,7 +312,7 @@ namespace SDManager2.View
         //レンジ選択
         private void onSelectRangeX(object DclSender, SelectionChangedEventArgs DclEvent)
         {
-            DrawGraph();
+            if (IsLoaded) DrawGraph();
         }
         /// <summary>
         /// X軸の割当設定を行う
@@ -323,7 +323,7 @@ namespace SDManager2.View
             CFixBlankingViewModel clVmFbkSetting = (CFixBlankingViewModel)this.DataContext;
             if (clVmFbkSetting != null)
             {
-                if (clVmFbkSetting.SelectGraphViewType == ESelectGraphViewType.VIEW_BEAMS)
+                if (clVmFbkSetting.SelectGraphViewType == EGraphViewType.WIDTH_BEAM)
                 {
                     DclChartGraph.IsBeams = true;
                 }
@@ -399,7 +399,7 @@ namespace SDManager2.View
                 DclFixBlanking_2);
             // 速度にリンクするかどうかの判定
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            SDManager2.Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             if (CMainWindowViewModel.DbFltFunc[DiTarget] == true || CMainWindowViewModel.DbReducedFunc[DiTarget] == true)
             {
                 DclFltBlanking_0.SetFuncSetting(true);

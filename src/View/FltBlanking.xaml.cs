@@ -216,7 +216,7 @@ namespace SDManager2.View
 
 			if (null != vmFltBlanking)
 			{
-				if (vmFltBlanking.SelectGraphViewType == SDManager2.Application.Define.EGraphViewType.BeamsNo)
+				if (vmFltBlanking.SelectGraphViewType == SDManager2.Common.Setting.EGraphViewType.WIDTH_BEAM)
 				{
 					DclChartGraph.IsBeams = true;
 				}
@@ -310,9 +310,20 @@ namespace SDManager2.View
 			return showBeamsNum;
 		}
 
+        /// <summary>
+        /// コンボボックス選択変更: Tag に結び付けたコマンドを実行 (表示前の初期化中は実行しない)
+        /// </summary>
+        private void OnSelectionChanged(object DclSender, SelectionChangedEventArgs DclEvent)
+        {
+            if (IsLoaded)
+            {
+                ((DclSender as FrameworkElement).Tag as System.Windows.Input.ICommand).Execute(null);
+            }
+        }
+
         private void onSelectRangeX(object DclSender, SelectionChangedEventArgs DclEvent)
         {
-            this.DrawGraph();
+            if (IsLoaded) this.DrawGraph();
         }
     }
 }

@@ -187,7 +187,7 @@ namespace SDManager2.View
                 m_DclWorker.Dispose();
             }
             // ボタン名
-            (this.DataContext as CInterferenceLightChartViewModel).BtnName = Properties.Resources.IncidentLight_Start;
+            (this.DataContext as CInterferenceLightChartViewModel).BtnName = Properties.Resources.InterferenceLight_Start;
 
             // ツールチップクローズ
             this.DclTooTip.IsClose();
@@ -266,19 +266,19 @@ namespace SDManager2.View
 
             // ゾーン情報の収得
             CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-            if(CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NO_CONNECTION)
+            if(CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclFixBlankingFunc.SetFixBlankingFunc(false);
             }
 
-            CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
-            CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
-            CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
             DclChartGraph.SetFixBlankZone(DclFixBlankingFunc, DclFixBlanking_0, DclFixBlanking_1, DclFixBlanking_2);
 
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
             // 機能ONでは、常時進行波対策と冗長分解能モード時はFLキープアウトゾーンを強制的にONにする。
-            CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             if(CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget] )
             {
                 DclFltBlanking_0.SetFuncSetting(true);
@@ -287,7 +287,7 @@ namespace SDManager2.View
             {
                 DclFltBlanking_0.SetFuncSetting(false);
             }
-            if(CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NO_CONNECTION && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if(CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclFltBlanking_0.SetFuncSetting(false);
             }
@@ -297,14 +297,14 @@ namespace SDManager2.View
             DclChartGraph.SetReducedResolutionZone(CMainWindowViewModel.DbReducedFunc[DiTarget]);
 
             CWarningZoneFunc DclWarningZoneFunc = CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiTarget);
-            if(CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NO_CONNECTION && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if(CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclWarningZoneFunc.SetWarningZoneType(EWarningZoneType.DISABLED);
             }
             DclChartGraph.SetWarningZone(DclWarningZoneFunc, DiBeams);
             
             CMutFunc DclMutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
-            if(CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NO_CONNECTION && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if(CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclMutFunc.DbMutSetting = false;
             }
@@ -312,7 +312,7 @@ namespace SDManager2.View
             DclChartGraph.SetMutZone(DclMutFunc, DclMutZone);
 
             CSpecifiedBeamSetting DclDesignatedBeam = CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting(DiTarget);
-            if(CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NO_CONNECTION && !CMainWindowViewModel.DclAppInfo.IsFileRead)
+            if(CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.NO_READ && !CMainWindowViewModel.DclAppInfo.IsFileRead)
             {
                 DclDesignatedBeam.SetFuncSetting(false);
             }
@@ -445,7 +445,7 @@ namespace SDManager2.View
             {
                 // バックグラウンド終了
                 m_DclWorker.CancelAsync();
-                (this.DataContext as CInterferenceLightChartViewModel).BtnName = Properties.Resources.IncidentLight_Start;
+                (this.DataContext as CInterferenceLightChartViewModel).BtnName = Properties.Resources.InterferenceLight_Start;
             }
             else
             {
@@ -521,6 +521,17 @@ namespace SDManager2.View
                 bResult = true;
             }
             return bResult;
+        }
+
+        /// <summary>
+        /// コンボボックス選択変更: Tag に結び付けたコマンドを実行 (表示前の初期化中は描画しない)
+        /// </summary>
+        private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (IsLoaded)
+            {
+                ((sender as FrameworkElement).Tag as ICommand).Execute(null);
+            }
         }
 
         /// <summary>

@@ -3,7 +3,7 @@
  * when the main view model reports an editable mode, and the radio buttons switch the password box
  * on and off. On OK, the password is copied out of the secure box and the sensor is first put into
  * user mode through the shared interface. For admin, the DIP configuration is then read, and admin
- * mode is requested with the password only if the active parameter is not OFF. The final error
+ * mode is requested with the password only if the active parameter is not DIP. The final error
  * code picks one warning message. On success the handler stops monitoring and the light workers,
  * resets the parameter view models, flags a data reload for the chosen mode and closes the dialog.
  */
@@ -91,7 +91,7 @@ namespace SDManager2.View
                     if (LeErrorCode == EErrorCode.NO_ERROR)
                     {
                         // AdminModeにできるかどうか
-                        if (LclDipConfigInfo.GetDipConfig().GetActiveParam() == EDipSwState.OFF)
+                        if (LclDipConfigInfo.GetDipConfig().GetActiveParam() == EDipConfigSetting.DIP)
                         {
                             // This code is checked for separately below so that the DIP-specific
                             // message is shown instead of the generic one.
@@ -127,12 +127,13 @@ namespace SDManager2.View
                 CMainWindowViewModel.DclAppInfo.DbIsMonitoring = false;
 
                 // 表示してるパラメータの内容はリセットしておく
-                CMainWindowViewModel.DclVmInterlock.InitData();
-                CMainWindowViewModel.DclVmMutOverride.InitData();
-                CMainWindowViewModel.DclVmEndCapLamp.InitData();
-                CMainWindowViewModel.DclVmReducedResolution.InitData();
-                CMainWindowViewModel.DclVmSlowResponse.InitData();
-                CMainWindowViewModel.DclVmSttsInfo.InitData();
+                // (ページ ViewModel は開いた画面の分だけある)
+                CMainWindowViewModel.DclVmInterlock?.InitData();
+                CMainWindowViewModel.DclVmMutOverride?.InitData();
+                CMainWindowViewModel.DclVmEndCapLamp?.InitData();
+                CMainWindowViewModel.DclVmReducedResolution?.InitData();
+                CMainWindowViewModel.DclVmSlowResponse?.InitData();
+                CMainWindowViewModel.DclVmSttsInfo?.InitData();
 
                 // 投光量, 受光量の方も、停止しておく
                 CIncidentLighChart.StopWorker();

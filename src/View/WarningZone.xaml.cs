@@ -316,11 +316,11 @@ namespace SDManager2.View
             CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
             //2系統目設定（方式）
             //DLL.     設定パラメタ参照.   下記参照   固定遮光設定取得
-            CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
+            SDManager2.Common.Data.CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
             //1系統目設定（方式）
-            CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
+            SDManager2.Common.Data.CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
             //2系統目設定（方式）
-            CFixBlanking DclFixBlanking_4 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
+            SDManager2.Common.Data.CFixBlanking DclFixBlanking_4 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
 
             // 固定遮光エリアの描画
             DclChartGraph.SetFixBlankZone(DclFixBlankingFunc, DclFixBlanking_2, DclFixBlanking_1, DclFixBlanking_4);
@@ -331,7 +331,7 @@ namespace SDManager2.View
             //DLL.     設定パラメタ参照.   下記参照   制御設定フラグ（機能設定フラグ）取得
             //■浮遊物体検出エリア
             //DLL.     設定パラメタ参照.   下記参照   浮遊物体検出エリア
-            CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            SDManager2.Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
 
             //20131028 #169_ 浮遊機能ON/OFF設定対応
             if (CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget])
@@ -439,7 +439,7 @@ namespace SDManager2.View
 
             // 指定の参照領域を示すラインの描画
             // 指定チェックされている場合
-            if (ChkFromChart.IsChecked == true && DclModel.SelectWarningZoneType != EWarningZoneType.NONE)
+            if (ChkFromChart.IsChecked == true && DclModel.SelectWarningZoneType != EWarningZoneType.DISABLED)
             {
                 if (DclModel.SelectWarningZoneType != EWarningZoneType.ENABLED_UPPER)
                 {
@@ -649,7 +649,7 @@ namespace SDManager2.View
                                 m_DiLineNum1 = DiCard;
 
                                 break;
-                            case EWarningZoneType.NONE:
+                            case EWarningZoneType.DISABLED:
                             default:
                                 break;
                         }
@@ -665,7 +665,7 @@ namespace SDManager2.View
                         case EWarningZoneType.ENABLED_LOWER:
                             CbTopBeam.Text = m_DiLineNum1.ToString();
                             break;
-                        case EWarningZoneType.NONE:
+                        case EWarningZoneType.DISABLED:
                         default:
                             break;
                     }
@@ -685,6 +685,7 @@ namespace SDManager2.View
 
         private void onChangedBeamsNum(object DclObject, SelectionChangedEventArgs DclEvent)
         {
+            if (!IsLoaded) return;
             CWarningZoneViewModel DclModel = (CWarningZoneViewModel)this.DataContext;
 
             // 参照するビーム数を設定する
@@ -707,6 +708,7 @@ namespace SDManager2.View
 
         private void onSelectRangeX(object DclSender, SelectionChangedEventArgs DclEvent)
         {
+            if (!IsLoaded) return;
             // センサのビーム本数
             int DiTarget = CMainWindowViewModel.DclAppInfo.DISelectChannel;
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiTarget).DiBeamsNum;
@@ -748,12 +750,12 @@ namespace SDManager2.View
                 switch (DclModel.SelectGraphViewType)
                 {
                     // 0:ビーム番号
-                    case EXaxisMode.VIEW_BEAM_NUM:
+                    case EGraphViewType.WIDTH_BEAM:
                         DclChartGraph.IsBeams = true;
                         DclChartGraph.bIsAreaChanged = true;
                         break;
                     // 1:有効検出幅
-                    case EXaxisMode.EFFECTIVE_THROUGH_SIZE:
+                    case EGraphViewType.WIDTH_LENGTH:
                     default:
                         DclChartGraph.IsBeams = false;
                         DclChartGraph.bIsAreaChanged = true;
@@ -979,7 +981,7 @@ namespace SDManager2.View
                                 m_DiLineNum1 = DiCard;
 
                                 break;
-                            case EWarningZoneType.NONE:
+                            case EWarningZoneType.DISABLED:
                             default:
                                 break;
                         }

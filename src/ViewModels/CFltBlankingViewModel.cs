@@ -1236,7 +1236,7 @@ namespace SDManager2.ViewModels
                     if (fixData[0].GetFuncSetting()
                         || fixData[1].GetFuncSetting()
                         || fixData[2].GetFuncSetting()
-                        || (warnData.GetWarningZoneType() != EWarningZoneFuncSetting.OFF))
+                        || (warnData.GetWarningZoneType() != EWarningZoneType.DISABLED))
                     {
                         CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Resources.WarMess_Floating_Muting_All_Beams);
                         return retValue;
@@ -1264,7 +1264,7 @@ namespace SDManager2.ViewModels
                     if (fixData[0].GetFuncSetting()
                         || fixData[1].GetFuncSetting()
                         || fixData[2].GetFuncSetting()
-                        || (warnData.GetWarningZoneType() != EWarningZoneFuncSetting.OFF))
+                        || (warnData.GetWarningZoneType() != EWarningZoneType.DISABLED))
                     {
                         if (CMainWindowViewModel.DbReducedFunc[iSelectChannel])
                         {
@@ -1281,7 +1281,7 @@ namespace SDManager2.ViewModels
                             }
                         }
 
-                        if (warnData.GetWarningZoneType() != EWarningZoneFuncSetting.OFF)
+                        if (warnData.GetWarningZoneType() != EWarningZoneType.DISABLED)
                         {
                             zoneBeams.Merge(warnZoneBeams);
                         }

@@ -55,7 +55,7 @@ namespace SDManager2.ViewModels
         }
 
         private bool isHideChecked = true;
-        public bool IsHideCheced
+        public bool IsHideChecked
         {
             get { return isHideChecked; }
             set
@@ -141,7 +141,7 @@ namespace SDManager2.ViewModels
 
             // Defaults to show unchecked and hide checked, the same as the field initialisers.
             IsShowChecked = false;
-            IsHideCheced = true;
+            IsHideChecked = true;
             if (DrawGraphCallBack != null) DrawGraphCallBack();
             BtnName = Properties.Resources.IncidentLight_Start;
         }

@@ -55,7 +55,7 @@ namespace SDManager2.ViewModels
         }
 
         private bool isHideChecked = true;
-        public bool IsHideCheced
+        public bool IsHideChecked
         {
             get { return isHideChecked; }
             set
@@ -97,7 +97,7 @@ namespace SDManager2.ViewModels
         {
              // Defaults to show unchecked and hide checked, the same as the field initialisers.
              IsShowChecked = false;
-            IsHideCheced = true;
+            IsHideChecked = true;
             if (DrawGraphCallBack != null)
             {
                 DrawGraphCallBack();

@@ -100,16 +100,6 @@ namespace SDManager2.ViewModels
             List<CErrorLogDtl> cErrorLogDtlListToShow = new List<CErrorLogDtl>();
 
 
-            if (cErrorLogDtlListA.Count > 50)
-            {
-                cErrorLogDtlListA.RemoveRange(0, cErrorLogDtlListA.Count - 50);
-            }
-
-            if (cErrorLogDtlListB.Count > 50)
-            {
-                cErrorLogDtlListB.RemoveRange(0, cErrorLogDtlListB.Count - 50);
-            }
-
             for (int i = 0; i < cErrorLogDtlListA.Count; i++)
             {
                 CErrorLogDtl logInfoCpuA = cErrorLogDtlListA.ElementAt(i);
@@ -122,6 +112,11 @@ namespace SDManager2.ViewModels
                     cErrorLogDtlListToShow.Add(cErrorLogDtlListA.ElementAt(i));
 
                 }
+            }
+
+            if (cErrorLogDtlListToShow.Count > 50)
+            {
+                cErrorLogDtlListToShow.RemoveRange(0, cErrorLogDtlListToShow.Count - 50);
             }
 
             foreach (CErrorLogDtl logInfo in cErrorLogDtlListToShow)

@@ -620,9 +620,8 @@ namespace SDManager2.ViewModels
                 CMutFunc MutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
 
                 // データ解析結果取得
-                uint uiSeqErrorFlg = CMainWindowViewModel.DclMutStatisticsData
-                                     .GetMutStatisticsDataDtl()[CMainWindowViewModel.DclAppInfo.DISelectChannel].
-                                     GetSeqErrorFlag();
+                List<CMutStatisticsDataDtl> DlstMutStatisticsDataDtl = CMainWindowViewModel.DclMutStatisticsData.GetMutStatisticsDataDtl();
+                uint uiSeqErrorFlg = DlstMutStatisticsDataDtl[DlstMutStatisticsDataDtl.Count - 1].GetSeqErrorFlag();
 
                 //入力方式による表示画像の変更
                 switch (MutFunc.DeMutOpeMode)

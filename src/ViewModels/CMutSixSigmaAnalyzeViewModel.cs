@@ -699,8 +699,8 @@ namespace SDManager2.ViewModels
             this.SelectedSigmaValue = new decimal(3).ToString("F1");
 
             //StartボタンとGetLogボタン
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.READ_COMP_USER ||
-                CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.READ_COMP_ADMIN ||
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == Setting.ReadState.READ_COMP_USER ||
+                CMainWindowViewModel.DclAppInfo.DeReadState == Setting.ReadState.READ_COMP_ADMIN ||
                 CMainWindowViewModel.DclAppInfo.IsFileRead == true)
             {
                 IsEnableStartStop = true;
@@ -738,7 +738,7 @@ namespace SDManager2.ViewModels
                 //Startボタン
                 StartStop = CommonResource.SixSigma_Start;
 
-                if (CMainWindowViewModel.DclAppInfo.DeReadState != ReadState.NO_READ ||
+                if (CMainWindowViewModel.DclAppInfo.DeReadState != Setting.ReadState.NO_READ ||
                     CMainWindowViewModel.DclAppInfo.IsFileRead == true)
                 {
                     IsEnableStartStop = true;
@@ -901,6 +901,10 @@ namespace SDManager2.ViewModels
                             else if (Setting.ESensorPitch.MOSNORMAL == type)
                             {
                                 DstrPitch[i] = "30";
+                            }
+                            else if (Setting.ESensorPitch.MOS25 == type)
+                            {
+                                DstrPitch[i] = "25";
                             }
                             else
                             {

@@ -1,6 +1,9 @@
 using SDManager2.View;
 using System;
+using System.Collections.Generic;
 using System.Windows;
+using SDManager2.Common.Data;
+using SDManager2.ViewModels.Parameter;
 
 
 
@@ -53,6 +56,63 @@ namespace SDManager2.ViewModels
       {
         this.IsWriteEnable = true;
       }
+
+      this.SettingParamList = CreateSettingParamList(CMainWindowViewModel.DclSettingParameter, DiConnCount);
+    }
+
+    /// <summary>
+    /// 書き込む設定の一覧 (チャンネル, 機能, 設定値, 読込時から変更があるか)
+    /// </summary>
+    public List<CSettingParamListItemInfo> SettingParamList { get; private set; }
+
+    /// <summary>
+    /// 設定の一覧を作る: 各機能のデータを読込時のデータ (CIFUData) と比べる
+    /// </summary>
+    /// <param name="DclParam">設定パラメータ</param>
+    /// <param name="DiConnCount">接続数</param>
+    /// <returns>一覧</returns>
+    public static List<CSettingParamListItemInfo> CreateSettingParamList(CSettingParameter DclParam, int DiConnCount)
+    {
+      List<CSettingParamListItemInfo> DlstItem = new List<CSettingParamListItemInfo>();
+      for (int i = 0; i < DiConnCount; i++)
+      {
+        string DstrChannel = "CH" + (i + 1);
+        AddItem(DlstItem, DstrChannel, "Power-on time threshold", DclParam.GetPowerOnTime(i).GetDataText(), CIFUData.DstrPowerOnTime[i]);
+        AddItem(DlstItem, DstrChannel, "Muting zone", DclParam.GetMutZone(i).GetDataText(), CIFUData.DstrMutZone[i]);
+        AddItem(DlstItem, DstrChannel, "Fixed blanking 1", DclParam.GetFixBlanking_0(i).GetDataText(), CIFUData.DstrFixBlanking0[i]);
+        AddItem(DlstItem, DstrChannel, "Fixed blanking 2", DclParam.GetFixBlanking_1(i).GetDataText(), CIFUData.DstrFixBlanking1[i]);
+        AddItem(DlstItem, DstrChannel, "Fixed blanking 3", DclParam.GetFixBlanking_2(i).GetDataText(), CIFUData.DstrFixBlanking2[i]);
+        AddItem(DlstItem, DstrChannel, "Floating blanking 1", DclParam.GetFltBlanking_0(i).GetDataText(), CIFUData.DstrFltBlanking0[i]);
+        AddItem(DlstItem, DstrChannel, "Floating blanking 2", DclParam.GetFltBlanking_1(i).GetDataText(), CIFUData.DstrFltBlanking1[i]);
+        AddItem(DlstItem, DstrChannel, "Floating blanking 3", DclParam.GetFltBlanking_2(i).GetDataText(), CIFUData.DstrFltBlanking2[i]);
+        AddItem(DlstItem, DstrChannel, "Floating blanking 4", DclParam.GetFltBlanking_3(i).GetDataText(), CIFUData.DstrFltBlanking3[i]);
+        AddItem(DlstItem, DstrChannel, "Warning zone", DclParam.GetWarningZoneFunc(i).GetDataText(), CIFUData.DstrWarningZoneFunc[i]);
+        AddItem(DlstItem, DstrChannel, "Specified beams", DclParam.GetSpecifiedBeamSetting(i).GetDataText(), CIFUData.DstrSpecifiedBeamSetting[i]);
+      }
+      AddItem(DlstItem, "", "Interlock", DclParam.GetInterlockSetting().GetDataText(), CIFUData.DstrInterlockSetting);
+      AddItem(DlstItem, "", "Pre-reset", DclParam.GetPreReset().GetDataText(), CIFUData.DstrPreReset);
+      AddItem(DlstItem, "", "PSDI", DclParam.GetPsdiFunc().GetDataText(), CIFUData.DstrPsdiFunc);
+      AddItem(DlstItem, "", "EDM", DclParam.GetEDMSetting().GetDataText(), CIFUData.DstrEDMSetting);
+      AddItem(DlstItem, "", "Load switching count threshold", DclParam.GetLoadOpenCloseCnt().GetDataText(), CIFUData.DstrLoadOpenCloseCnt);
+      AddItem(DlstItem, "", "Operating range", DclParam.GetOperatingRange().GetDataText(), CIFUData.DstrOperatingRange);
+      AddItem(DlstItem, "", "Muting", DclParam.GetMutFunc().GetDataText(), CIFUData.DstrMutFunc);
+      AddItem(DlstItem, "", "Auxiliary output", DclParam.GetAuxiliaryOutput().GetDataText(), CIFUData.DstrAuxiliaryOutput);
+      AddItem(DlstItem, "", "End cap lamp (red)", DclParam.GetEndCapLampInfo().GetEndCapLampRed().GetDataText(), CIFUData.DstrEndCapLampRed);
+      AddItem(DlstItem, "", "End cap lamp (orange)", DclParam.GetEndCapLampInfo().GetEndCapLampOrange().GetDataText(), CIFUData.DstrEndCapLampOrange);
+      AddItem(DlstItem, "", "End cap lamp (green)", DclParam.GetEndCapLampInfo().GetEndCapLampGreen().GetDataText(), CIFUData.DstrEndCapLampGreen);
+      AddItem(DlstItem, "", "Fixed blanking function", DclParam.GetFixBlankingFunc().GetDataText(), CIFUData.DstrFixBlankingFunc);
+      AddItem(DlstItem, "", "Floating blanking function", DclParam.GetFltBlankingFunc().GetDataText(), CIFUData.DstrFltBlankingFunc);
+      AddItem(DlstItem, "", "Response time", DclParam.GetResponseTimeSelectionSetting().GetDataText(), CIFUData.DstrResponseTimeSelectionSetting);
+      if (CMainWindowViewModel.IsRRSensor(0))
+      {
+        AddItem(DlstItem, "", "PNP / NPN", DclParam.GetPnpNpnSelectionSetting().GetDataText(), CIFUData.DstrPnpNpnFunc);
+      }
+      return DlstItem;
+    }
+
+    private static void AddItem(List<CSettingParamListItemInfo> DlstItem, string DstrChannel, string DstrFunc, string DstrNew, string DstrHeld)
+    {
+      DlstItem.Add(new CSettingParamListItemInfo(DstrChannel, DstrFunc, DstrNew, DstrNew != DstrHeld));
     }
 
     //------------------------------------------------------------
@@ -125,6 +185,7 @@ namespace SDManager2.ViewModels
 
               if (enError == SDManager2.Common.Setting.EErrorCode.NORMAL)
               {
+                CMainWindowViewModel.DclAppInfo.DeSensorMode = SDManager2.Common.Setting.ESensorMode.SETTING_USER;
                 DbCanWrite = true;
               }
             }

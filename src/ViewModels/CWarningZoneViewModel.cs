@@ -841,9 +841,9 @@ namespace SDManager2.ViewModels
                     arrBeamsNum[i] = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(i).DiBeamsNum;
                 }
 
-                CFltBlanking clsFltZone = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(iChNum);
+                SDManager2.Common.Data.CFltBlanking clsFltZone = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(iChNum);
 
-                CFixBlanking[,] arrFixZone = new CFixBlanking[iConnection, NUM_OF_FIX_ARIAS];
+                SDManager2.Common.Data.CFixBlanking[,] arrFixZone = new SDManager2.Common.Data.CFixBlanking[iConnection, NUM_OF_FIX_ARIAS];
                 List<CFixZoneBeams>[] lstFixZone = new List<CFixZoneBeams>[iConnection];
 
                 for (int iSensorNo = 0; iSensorNo < iConnection; iSensorNo++)
@@ -1110,7 +1110,7 @@ namespace SDManager2.ViewModels
                             CMainWindowViewModel.DclAppInfo.IsFltAdjustment = false;
                         }
                     }
-                    CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(iChNum).SetWarningZoneType(SelectWarningZoneType);
+                    CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(iChNum).SetWarningZoneType(DenSel);
                     break;
             }
 

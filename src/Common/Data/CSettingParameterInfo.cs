@@ -107,7 +107,7 @@ namespace SDManager2.Common.Data
                     //浮動ブランキングエリアMID.2
                     if ( !DclSettingParameter.GetFltBlanking_2( i ).IsEqual( 2, i ) ) blRet = false;
                     //浮動ブランキングエリアBOTTOM
-                    if ( !DclSettingParameter.GetFltBlanking_2( i ).IsEqual( 3, i ) ) blRet = false;
+                    if ( !DclSettingParameter.GetFltBlanking_3( i ).IsEqual( 3, i ) ) blRet = false;
 
                     //警告ゾーン機能
                     if ( !DclSettingParameter.GetWarningZoneFunc( i ).IsEqual( i ) ) blRet = false;

@@ -321,9 +321,9 @@ namespace SDManager2.ViewModels.Parameter
             for (int iIndex = iStart; iIndex < iEnd; ++iIndex)
             {
                 CPreReset cPreReset = CMainWindowViewModel.DclSettingParameter.GetPreReset();
-                CFixBlanking cFix0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(iSelectChannel);
-                CFixBlanking cFix1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(iSelectChannel);
-                CFixBlanking cFix2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(iSelectChannel);
+                CFixBlanking cFix0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(iIndex);
+                CFixBlanking cFix1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(iIndex);
+                CFixBlanking cFix2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(iIndex);
 
                 bool DbPrereset = cPreReset.GetPreResetFunc();
 
@@ -479,7 +479,6 @@ namespace SDManager2.ViewModels.Parameter
             bool DbResult =  true;
 
             int iSelectChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
-            ESensorVer eSensorVer = CMainWindowViewModel.DclAppInfo.DeSensorVer[iSelectChannel];
 
             CMutFunc cMutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
             bool DbMutFunc = cMutFunc.DbMutSetting;
@@ -502,7 +501,7 @@ namespace SDManager2.ViewModels.Parameter
 
             for (int iIndex = iStart; iIndex < iEnd; ++iIndex)
             {
-                if (CMainWindowViewModel.DbFltFunc[iSelectChannel] || CMainWindowViewModel.DbReducedFunc[iSelectChannel])
+                if (CMainWindowViewModel.DbFltFunc[iIndex] || CMainWindowViewModel.DbReducedFunc[iIndex])
                 {
                     DbFltReducedUse = true;
                 }
@@ -514,7 +513,7 @@ namespace SDManager2.ViewModels.Parameter
                 {
                     if (DbFltReducedUse)
                     {
-                        if (eSensorVer == ESensorVer.SSM_LOCKOUTENABLE)
+                        if (CMainWindowViewModel.DclAppInfo.DeSensorVer[iIndex] == ESensorVer.SSM_LOCKOUTENABLE)
                         {
                             CFltBlanking cFlt = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(iIndex);
                             EFltMonFuncSetting eFltMon = cFlt.GetFltMonFuncSetting();
@@ -573,7 +572,7 @@ namespace SDManager2.ViewModels.Parameter
 
             for (int iIndex = iStart; iIndex < iEnd; ++iIndex)
             {
-                if (CMainWindowViewModel.DbFltFunc[iSelectChannel] || CMainWindowViewModel.DbReducedFunc[iSelectChannel])
+                if (CMainWindowViewModel.DbFltFunc[iIndex] || CMainWindowViewModel.DbReducedFunc[iIndex])
                 {
                     DbFltReducedUse = true;
                 }
@@ -632,7 +631,7 @@ namespace SDManager2.ViewModels.Parameter
                 bool DbMutFunc = cMutFunc.DbMutSetting;
 
                 bool DbWarningZone = false;
-                if (cWarningZoneFunc.GetWarningZoneType() != EWarningZoneType.NONE)
+                if (cWarningZoneFunc.GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     DbWarningZone = true;
                 }
@@ -682,9 +681,9 @@ namespace SDManager2.ViewModels.Parameter
 
             for (int iIndex = iStart; iIndex < iEnd; ++iIndex)
             {
-                CFixBlanking cFix0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(iSelectChannel);
-                CFixBlanking cFix1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(iSelectChannel);
-                CFixBlanking cFix2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(iSelectChannel);
+                CFixBlanking cFix0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(iIndex);
+                CFixBlanking cFix1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(iIndex);
+                CFixBlanking cFix2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(iIndex);
 
                 if ((cFix0.GetFuncSetting())
                     || (cFix1.GetFuncSetting())
@@ -697,7 +696,7 @@ namespace SDManager2.ViewModels.Parameter
                     Db = false;
                 }
 
-                if (CMainWindowViewModel.DbFltFunc[iSelectChannel] || CMainWindowViewModel.DbReducedFunc[iSelectChannel])
+                if (CMainWindowViewModel.DbFltFunc[iIndex] || CMainWindowViewModel.DbReducedFunc[iIndex])
                 {
                     DbFixFunc = true;
                 }
@@ -794,7 +793,7 @@ namespace SDManager2.ViewModels.Parameter
             {
                 bool DbWarningZoneFunc = false;
 
-                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(iIndex).GetWarningZoneType() != EWarningZoneType.NONE)
+                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(iIndex).GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     DbWarningZoneFunc = true;
                 }
@@ -979,7 +978,7 @@ namespace SDManager2.ViewModels.Parameter
 
             for (int iIndex = iStart; iIndex < iEnd; ++iIndex)
             {
-                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(iIndex).GetWarningZoneType() != EWarningZoneType.NONE)
+                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(iIndex).GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     DbResult = true;
                 }

@@ -1,6 +1,6 @@
 namespace SDManager2.ViewModels.Parameter
 {
-    class CSettingParamListItemInfo
+    public class CSettingParamListItemInfo
     {
         #region アクセサ
 

@@ -1,0 +1,54 @@
+/*
+ * Operating range area: read/write command (see CAreaCmd for the convention).
+ */
+using SDManager2.Common.Data;
+using SDManager2.Common.Setting;
+using System.Collections.Generic;
+
+namespace SDManager2.IFU.Command
+{
+    internal class COperationRangeVariableFunctionCmd
+    {
+        /// <summary>
+        /// Requestコマンドに変換する (DbWrite: 書き込み)
+        /// </summary>
+        static public string GetRequestCommand(bool DbWrite, ECommandType DeCommandType, COperatingRange DclData)
+        {
+            return DbWrite ? CAreaCmd.GetWriteCommand(CdicSendCommand[DeCommandType], DclData.GetDataText())
+                           : CAreaCmd.GetReadCommand(CdicSendCommand[DeCommandType]);
+        }
+
+        /// <summary>
+        /// Responseコマンドの解析を行う (読み出し時は CIFUData に領域データを保持する)
+        /// </summary>
+        static public COperatingRangeInfo AnalyzeResCommand(bool DbWrite, string DstrResCommand, ECommandType DeCommandType)
+        {
+            COperatingRangeInfo DclInfo = new COperatingRangeInfo();
+            DclInfo.SetErrorCode(CAreaCmd.CheckAreaResCommand(DbWrite, DstrResCommand));
+            if (!DbWrite && (DclInfo.GetErrorCode() == EErrorCode.NORMAL))
+            {
+                DclInfo.SetOperatingRange(GetData(CAreaCmd.GetAreaData(DstrResCommand)));
+            }
+            return DclInfo;
+        }
+
+        /// <summary>
+        /// 領域データから設定を作り、CIFUData に保持する
+        /// </summary>
+        static public COperatingRange GetData(string DstrData)
+        {
+            COperatingRange DclData = new COperatingRange();
+            DclData.RefreshData(DstrData);
+            CIFUData.DstrOperatingRange = DstrData;
+            return DclData;
+        }
+
+        /// <summary>領域データの長さ[文字]</summary>
+        public static int CiDataLen = 0x0010 * 2;
+
+        private static Dictionary<ECommandType, string> CdicSendCommand = new Dictionary<ECommandType, string>()
+            {
+                { ECommandType.CMD_PARAM_AREA_OPE_RANGE, "350000000010" }
+            };
+    }
+}
