@@ -127,13 +127,12 @@ namespace SDManager2.View
                 CMainWindowViewModel.DclAppInfo.DbIsMonitoring = false;
 
                 // 表示してるパラメータの内容はリセットしておく
-                // (ページ ViewModel は開いた画面の分だけある)
-                CMainWindowViewModel.DclVmInterlock?.InitData();
-                CMainWindowViewModel.DclVmMutOverride?.InitData();
-                CMainWindowViewModel.DclVmEndCapLamp?.InitData();
-                CMainWindowViewModel.DclVmReducedResolution?.InitData();
-                CMainWindowViewModel.DclVmSlowResponse?.InitData();
-                CMainWindowViewModel.DclVmSttsInfo?.InitData();
+                CMainWindowViewModel.DclVmInterlock.InitData();
+                CMainWindowViewModel.DclVmMutOverride.InitData();
+                CMainWindowViewModel.DclVmEndCapLamp.InitData();
+                CMainWindowViewModel.DclVmReducedResolution.InitData();
+                CMainWindowViewModel.DclVmSlowResponse.InitData();
+                CMainWindowViewModel.DclVmSttsInfo.InitData();
 
                 // 投光量, 受光量の方も、停止しておく
                 CIncidentLighChart.StopWorker();

@@ -603,6 +603,14 @@ namespace SDManager2.ViewModels
             NotifyAreaDataDestructionDelegate = () => System.Windows.MessageBox.Show(Properties.Resources.Msg_Area_Data_Destruction, "",
                 System.Windows.MessageBoxButton.OKCancel) == System.Windows.MessageBoxResult.OK;
 
+            // ログイン後に再表示する画面の ViewModel (画面を開くと作り直す)
+            DclVmSttsInfo = new CSttsInfoViewModel();
+            DclVmInterlock = new CInterlockEDMViewModel();
+            DclVmMutOverride = new CMutOverrideViewModel();
+            DclVmEndCapLamp = new CAuxEndCapLampViewModel();
+            DclVmReducedResolution = new CReducedResolutionViewModel();
+            DclVmSlowResponse = new CSlowResponseViewModel();
+
             this.UpdateStatus();
         }
 
