@@ -312,6 +312,9 @@ namespace SDManager2.ViewModels
                 return false;
             }
             DclIFU = DclNewIFU;
+            // システムバージョン (インターフェースユニットのバージョン)
+            int DiIfuVersion = DclIFU.GetControllerInformation().GetInterfaceUnitVersion();
+            DclAppInfo.DeSensorSysVer = (DiIfuVersion == 0x0100) ? ESensorSysVer.V_100 : ((DiIfuVersion >> 4) == 0x011) ? ESensorSysVer.V_11X : ESensorSysVer.V_1X;
             DclAppInfo.IsOffline = false;
             DclAppInfo.DeSensorMode = DclStts.GetSensorMode();
             IsEditableMode = true;
@@ -338,6 +341,17 @@ namespace SDManager2.ViewModels
             }
             int DiConnection = int.Parse(DclConnCnt.GetConnCnt());
             DclAppInfo.DiConnection = DiConnection;
+
+            // センサバージョン (センサ基本情報のソフトウェアバージョン)
+            CSensorBasicInfo DclBasicInfo = DclIFU.GetSenserBasicInfo(DiConnection);
+            if (DclBasicInfo.GetErrorCode() != EErrorCode.NORMAL)
+            {
+                return DclBasicInfo.GetErrorCode();
+            }
+            for (int DiChannel = 0; DiChannel < DiConnection; DiChannel++)
+            {
+                DclAppInfo.DeSensorVer[DiChannel] = (DclBasicInfo.GetSensorBasic(DiChannel).GetSoftwareVersion() > 0x0100) ? ESensorVer.V_11X : ESensorVer.V_100;
+            }
 
             CSettingParameterInfo DclInfo = DclIFU.ReadSettingParameter(DiConnection, DeMode, DclAppInfo.DeSensorVer[0]);
             if (DclInfo.GetErrorCode() != EErrorCode.NORMAL)

@@ -1,8 +1,13 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text;
+using SDManager2.Common;
 using SDManager2.Common.Data;
 using SDManager2.Common.Setting;
+using SDManager2.IFU;
 using SDManager2.Properties;
+using SDManager2.SettingParameterCtrl;
 using SDManager2.ViewModels;
 using SDManager2.ViewModels.Parameter;
 using Xunit;
@@ -143,6 +148,97 @@ namespace SDManager2.Tests
             Assert.Equal(stored, vm.PowerOnTimeThreshold);
             Assert.Equal(stored, CMainWindowViewModel.DclSettingParameter.GetPowerOnTime(0).GetPowerOnTimeThreshold());
             Assert.Equal(warned, (CMainWindowViewModel.DclVmWarningMessage.WarningMessage ?? "").Contains(Resources.LogInfo_PowerTimeThreshold));
+        }
+
+        /// <summary>
+        /// Runs DclAction against the stand-in interface unit joined to the hub as the main window
+        /// joins it (port open, echo back, the sensor put in DeMode and read with ReadFromSensor,
+        /// the hub's delegates run their action at once), then leaves the hub offline again.
+        /// </summary>
+        private static void WithSensor(ESensorMode DeMode, Action<CIFU> DclAction)
+        {
+            ResetHub();
+            CMainWindowViewModel.DclSettingParameterCtrl = new CSettingParameterCtrl();
+            using (var DclLink = new CIFUStubLink())
+            {
+                try
+                {
+                    CIFU DclIFU = DclLink.DclIFU;
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.OpenPort(DclLink.DstrLink));
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.ExecEchoBackTest().GetErrorCode());
+                    CMainWindowViewModel.DclIFU = DclIFU;
+                    CMainWindowViewModel.DclAppInfo.IsOffline = false;
+                    CMainWindowViewModel.ActionForTeachInModeDelegate = (DclDo) => DclDo();
+                    CMainWindowViewModel.RefreshSensorStateDelegate = () => { };
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.SetAdminPass("pw1"));
+                    Assert.NotEqual(EErrorCode.NORMAL, DclIFU.ClearAdminPass("bad")); // logs error 31 on channel 0
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.SetSensorMode(DeMode, ESensorMode.NORMAL, ""));
+                    Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.ReadFromSensor(ESensorMode.NONE));
+                    DclAction(DclIFU);
+                }
+                finally
+                {
+                    CMainWindowViewModel.DclIFU = null;
+                    CMainWindowViewModel.ActionForTeachInModeDelegate = null;
+                    CMainWindowViewModel.RefreshSensorStateDelegate = null;
+                    ResetHub();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The maintenance page's power-on time reset clears the sensor's counter (the page shows
+        /// it cleared and the sensor reads it back cleared); the cumulative time is kept.
+        /// </summary>
+        [Fact]
+        public void PowerOnTimeResetClearsTheSensorsCounter()
+        {
+            WithSensor(ESensorMode.TEACHING_TOOL, DclIFU =>
+            {
+                CMainWindowViewModel.DclAppInfo.DISelectChannel = 1;
+                CLogInfoViewModel vm = new CLogInfoViewModel();
+                Assert.Equal("11.00", vm.PowerOnTime);
+                Assert.True(vm.IsEnabledBtnPoweTimeReset);
+
+                vm.Cmd_PowerOnTimeReset.Execute(null);
+
+                Assert.Equal("0.00", vm.PowerOnTime);
+                CPowerOnTimeLog DclLog = DclIFU.GetPowerOnTimeLog(1).GetPowerOnTimeLog();
+                Assert.Equal("0.00", DclLog.GetPowerOnTimeLogDtl().GetPowerOnTime());
+                Assert.Equal("11.00", DclLog.GetIntgPowerOnTimeLogDtl().GetPowerOnTime());
+                Assert.Equal("10.00", DclIFU.GetPowerOnTimeLog(0).GetPowerOnTimeLog().GetPowerOnTimeLogDtl().GetPowerOnTime());
+            });
+        }
+
+        /// <summary>
+        /// The maintenance CSV holds the values read from the sensor: serial numbers, the logged
+        /// error, thresholds and the power-on time of each channel.
+        /// </summary>
+        [Fact]
+        public void MaintenanceCsvHoldsTheSensorsValues()
+        {
+            WithSensor(ESensorMode.SETTING_USER, DclIFU =>
+            {
+                string DstrFile = Path.GetTempFileName();
+                try
+                {
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.ClearPowerONTime(1)); // power-on time apart from the cumulative one
+                    new CMaintenanceLogCSV().WriteCSV(DstrFile);
+                    string[] DstrLines = System.IO.File.ReadAllLines(DstrFile, Encoding.GetEncoding("Shift_JIS"));
+
+                    Assert.Equal(new[] { "Sensor serial,S0001000", "Sensor serial,S0001001" }, DstrLines.Where(l => l.StartsWith("Sensor serial,")));
+                    int DiCpuA = Array.IndexOf(DstrLines, "Errorlog,CPU A");
+                    Assert.StartsWith("1,31,01,0003,", DstrLines[DiCpuA + 2]);
+                    Assert.Equal("Errorlog,CPU B", DstrLines[DiCpuA + 3]);
+                    Assert.Equal(new[] { "Power on time,10.00", "Power on time,0.00" }, DstrLines.Where(l => l.StartsWith("Power on time,")));
+                    Assert.Contains("Cumulative power on time,11.00", DstrLines);
+                    Assert.Contains("Power on time threshold,30000", DstrLines);
+                }
+                finally
+                {
+                    System.IO.File.Delete(DstrFile);
+                }
+            });
         }
     }
 }
