@@ -617,6 +617,8 @@ namespace SDManager2.ViewModels
             NotifyAreaDataDestructionDelegate = () => System.Windows.MessageBox.Show(Properties.Resources.Msg_Area_Data_Destruction, "",
                 System.Windows.MessageBoxButton.OKCancel) == System.Windows.MessageBoxResult.OK;
 
+            this.DclMutMonitorTimer = new System.Threading.Timer(this.MonitorMutingData, null, CiMutMonitorInterval, System.Threading.Timeout.Infinite);
+
             // ログイン後に再表示する画面の ViewModel (画面を開くと作り直す)
             DclVmSttsInfo = new CSttsInfoViewModel();
             DclVmInterlock = new CInterlockEDMViewModel();
@@ -710,7 +712,7 @@ namespace SDManager2.ViewModels
                 case EFuncViewType.LOG_INFO: DclVm = DclVmLogInfo = new CLogInfoViewModel(); DclView = () => new SDManager2.View.CLogInfo(); break;
                 case EFuncViewType.LOGS_HISTORY: DclVm = DclVmLogsHistory = new CLogsHistoryViewModel(); DclView = () => new SDManager2.View.CLogsHistory(); break;
                 case EFuncViewType.MUT_ONE_DATA_MONITOR: DclVm = DclVmMutOneDataMonitor = new CMutOneDataMonitorViewModel(); DclView = () => new SDManager2.View.CMutOneDataMonitor(); break;
-                case EFuncViewType.MUT_SIX_SIGMA_ANALYZE: DclVm = DclVmMutSixSigmaAnalyze = new CMutSixSigmaAnalyzeViewModel(); DclVmMutSixSigmaAnalyze.InitData(); DclView = () => new SDManager2.View.CMutSixSigmaAnalyze(); break;
+                case EFuncViewType.MUT_SIX_SIGMA_ANALYZE: DclVm = DclVmMutSixSigmaAnalyze = DclVmMutSixSigmaAnalyze ?? new CMutSixSigmaAnalyzeViewModel(); DclVmMutSixSigmaAnalyze.InitData(); DclView = () => new SDManager2.View.CMutSixSigmaAnalyze(); break;
             }
             if (DclVm == null)
             {
@@ -766,6 +768,70 @@ namespace SDManager2.ViewModels
             }
             this.UpdateStatus();
             this.OpenPage(this.DeCurrentView);
+        }
+
+        /// <summary>
+        /// ミューティングデータの監視周期 [ms]
+        /// </summary>
+        private const int CiMutMonitorInterval = 1000;
+
+        /// <summary>
+        /// ミューティングデータの監視タイマー
+        /// </summary>
+        private System.Threading.Timer DclMutMonitorTimer;
+
+        /// <summary>
+        /// 前回の監視で最新だったミューティングデータ (null: 監視していなかった)
+        /// </summary>
+        private string DstrLastMutData;
+
+        /// <summary>
+        /// ミューティングデータの監視: ワンデータモニタ画面の表示中と統計解析の測定中, 新しい測定データを取り込む
+        /// </summary>
+        private void MonitorMutingData(object DclState)
+        {
+            try
+            {
+                this.MonitorMutingData();
+            }
+            finally
+            {
+                this.DclMutMonitorTimer.Change(CiMutMonitorInterval, System.Threading.Timeout.Infinite);
+            }
+        }
+
+        private void MonitorMutingData()
+        {
+            bool DbAnalyzing = SDManager2.View.CMutSixSigmaAnalyze.IsWorking();
+            if (DclIFU == null || (!DbAnalyzing && DstrCurrentVmName != typeof(CMutOneDataMonitorViewModel).Name))
+            {
+                DstrLastMutData = null;
+                return;
+            }
+            CMutStatisticsDataInfo DclInfo = DclIFU.GetMonitorMutStatisticsData();
+            List<CMutStatisticsDataDtl> DlstDtl = DclInfo.GetMutStatisticsData().GetMutStatisticsDataDtl();
+            if (DclInfo.GetErrorCode() != EErrorCode.NORMAL || DlstDtl.Count == 0)
+            {
+                return;
+            }
+            CMutStatisticsDataDtl DclNewest = DlstDtl[DlstDtl.Count - 1];
+            string DstrNewest = string.Join(",", DclNewest.GetTime1(), DclNewest.GetTime2(), DclNewest.GetTime3(), DclNewest.GetTime4(),
+                DclNewest.GetTime5(), DclNewest.GetBlockedChannel(), DclNewest.GetBlockedBottomAxisNum(), DclNewest.GetBlockedTopAxisNum(), DclNewest.GetSeqErrorFlag());
+            bool DbIsNew = DstrLastMutData != null && DstrLastMutData != DstrNewest;
+            DstrLastMutData = DstrNewest;
+            if (!DbIsNew)
+            {
+                return;
+            }
+            if (DbAnalyzing)
+            {
+                // 統計解析が測定データに追加する
+                this.OnUIThread(() => DclVmMutSixSigmaAnalyze.GetOneData(DclNewest));
+            }
+            else
+            {
+                DclMutStatisticsData.GetMutStatisticsDataDtl().Add(DclNewest);
+            }
         }
 
         /// <summary>
@@ -902,6 +968,7 @@ namespace SDManager2.ViewModels
             {
                 DclAppInfo.DISelectChannel = 0;
                 DclAppInfo.IsFileRead = true;
+                SyncFltReducedFunc(0);
                 this.UpdateUISettingParam(false, 0);
             }
         }
