@@ -711,7 +711,9 @@ namespace SDManager2.ViewModels
                 case EFuncViewType.SETTING_RECOVERY: DclVm = DclVmSettingRecovery = new CSettingRecoveryViewModel(); DclVmSettingRecovery.InitData(); DclView = () => new SDManager2.View.CSettingRecovery(); break;
                 case EFuncViewType.LOG_INFO: DclVm = DclVmLogInfo = new CLogInfoViewModel(); DclView = () => new SDManager2.View.CLogInfo(); break;
                 case EFuncViewType.LOGS_HISTORY: DclVm = DclVmLogsHistory = new CLogsHistoryViewModel(); DclView = () => new SDManager2.View.CLogsHistory(); break;
-                case EFuncViewType.MUT_ONE_DATA_MONITOR: DclVm = DclVmMutOneDataMonitor = new CMutOneDataMonitorViewModel(); DclView = () => new SDManager2.View.CMutOneDataMonitor(); break;
+                case EFuncViewType.MUT_ONE_DATA_MONITOR: // 画面の作成時にセンサから読むので, 接続中だけ開く
+                    if (DclIFU != null) { DclVm = DclVmMutOneDataMonitor = new CMutOneDataMonitorViewModel(); DclView = () => new SDManager2.View.CMutOneDataMonitor(); }
+                    break;
                 case EFuncViewType.MUT_SIX_SIGMA_ANALYZE: DclVm = DclVmMutSixSigmaAnalyze = DclVmMutSixSigmaAnalyze ?? new CMutSixSigmaAnalyzeViewModel(); DclVmMutSixSigmaAnalyze.InitData(); DclView = () => new SDManager2.View.CMutSixSigmaAnalyze(); break;
             }
             if (DclVm == null)
