@@ -567,31 +567,31 @@ namespace SDManager2.ViewModels
         {
             this.TreeInfo = new List<CTreeInfoViewModel>
             {
-                this.CreateTree("Monitor", new Dictionary<EFuncViewType, string>
+                this.CreateTree("Monitor", new List<EFuncViewType>
                 {
-                    { EFuncViewType.STTS_INFO, "Status" },
-                    { EFuncViewType.INCIDENT_LIGHT_CHART, "Incident light (chart)" },
-                    { EFuncViewType.INCIDENT_LIGHT_LIST, "Incident light (list)" },
-                    { EFuncViewType.INTERFERENCE_LIGHT_CHART, "Interference light (chart)" },
-                    { EFuncViewType.INTERFERENCE_LIGHT_LIST, "Interference light (list)" },
-                    { EFuncViewType.LOG_INFO, "Maintenance information" },
-                    { EFuncViewType.LOGS_HISTORY, "Error and warning logs" },
-                    { EFuncViewType.MUT_ONE_DATA_MONITOR, "Muting monitor" },
-                    { EFuncViewType.MUT_SIX_SIGMA_ANALYZE, "Muting statistics" },
+                    EFuncViewType.STTS_INFO,
+                    EFuncViewType.INCIDENT_LIGHT_CHART,
+                    EFuncViewType.INCIDENT_LIGHT_LIST,
+                    EFuncViewType.INTERFERENCE_LIGHT_CHART,
+                    EFuncViewType.INTERFERENCE_LIGHT_LIST,
+                    EFuncViewType.LOG_INFO,
+                    EFuncViewType.LOGS_HISTORY,
+                    EFuncViewType.MUT_ONE_DATA_MONITOR,
+                    EFuncViewType.MUT_SIX_SIGMA_ANALYZE,
                 }),
-                this.CreateTree("Settings", new Dictionary<EFuncViewType, string>
+                this.CreateTree("Settings", new List<EFuncViewType>
                 {
-                    { EFuncViewType.FIX_BLANKING, "Fixed blanking" },
-                    { EFuncViewType.FLT_BLANKING, "Floating blanking" },
-                    { EFuncViewType.WARNING_ZONE, "Warning zone" },
-                    { EFuncViewType.MUT_OVERRIDE, "Muting / override" },
-                    { EFuncViewType.AUX_END_CAP_LAMP, "Auxiliary output / end cap lamp" },
-                    { EFuncViewType.INTERLOCK_EDM, "Interlock / EDM" },
-                    { EFuncViewType.PRE_RESET, "Pre-reset" },
-                    { EFuncViewType.PNP_NPN, "PNP / NPN" },
-                    { EFuncViewType.REDUCED_RESOLUTION, "Reduced resolution" },
-                    { EFuncViewType.SLOW_RESPONSE, "Response time" },
-                    { EFuncViewType.SETTING_RECOVERY, "Factory settings" },
+                    EFuncViewType.FIX_BLANKING,
+                    EFuncViewType.FLT_BLANKING,
+                    EFuncViewType.WARNING_ZONE,
+                    EFuncViewType.MUT_OVERRIDE,
+                    EFuncViewType.AUX_END_CAP_LAMP,
+                    EFuncViewType.INTERLOCK_EDM,
+                    EFuncViewType.PRE_RESET,
+                    EFuncViewType.PNP_NPN,
+                    EFuncViewType.REDUCED_RESOLUTION,
+                    EFuncViewType.SLOW_RESPONSE,
+                    EFuncViewType.SETTING_RECOVERY,
                 }),
             };
 
@@ -638,14 +638,17 @@ namespace SDManager2.ViewModels
             DclAppInfo.DbIsRaunch = this.CommunicationSetting();
         }
 
-        private CTreeInfoViewModel CreateTree(string DstrGroup, Dictionary<EFuncViewType, string> DdicPages)
+        /// <summary>
+        /// 機能ツリーのグループを作る (表示名はリソース "Tree_" + 名前)
+        /// </summary>
+        private CTreeInfoViewModel CreateTree(string DstrGroup, List<EFuncViewType> DlstPages)
         {
             List<CTreeInfoViewModel> DlstChild = new List<CTreeInfoViewModel>();
-            foreach (KeyValuePair<EFuncViewType, string> DclPage in DdicPages)
+            foreach (EFuncViewType DePage in DlstPages)
             {
-                DlstChild.Add(new CTreeInfoViewModel(DclPage.Value) { DeFuncViewType = DclPage.Key });
+                DlstChild.Add(new CTreeInfoViewModel(Properties.Resources.ResourceManager.GetString("Tree_" + DePage, Properties.Resources.Culture)) { DeFuncViewType = DePage });
             }
-            return new CTreeInfoViewModel(DstrGroup, DlstChild);
+            return new CTreeInfoViewModel(Properties.Resources.ResourceManager.GetString("Tree_" + DstrGroup, Properties.Resources.Culture), DlstChild);
         }
 
         private void OnUIThread(Action DclAction)
