@@ -419,6 +419,11 @@ namespace SDManager2.ViewModels
                 DclAppInfo.IsFileRead = true;
                 DclAppInfo.DiConnection = Math.Max(DclAppInfo.DiConnection, DiChannel + 1);
                 SyncFltReducedFunc(DiChannel);
+                if (!DclAppInfo.IsOffline)
+                {
+                    // 開いた設定をセンサへ書き込めるよう, 読込時と同じく CRC の比較元を保存する
+                    DclSettingParameterCtrl.SaveCRCforReadWrite(DclSettingParameter, DclAppInfo.DiConnection);
+                }
             }
             return DeErrorCode;
         }
@@ -808,12 +813,13 @@ namespace SDManager2.ViewModels
         private void MonitorMutingData()
         {
             bool DbAnalyzing = SDManager2.View.CMutSixSigmaAnalyze.IsWorking();
-            if (DclIFU == null || (!DbAnalyzing && DstrCurrentVmName != typeof(CMutOneDataMonitorViewModel).Name))
+            CIFU DclLink = DclIFU;
+            if (DclLink == null || (!DbAnalyzing && DstrCurrentVmName != typeof(CMutOneDataMonitorViewModel).Name))
             {
                 DstrLastMutData = null;
                 return;
             }
-            CMutStatisticsDataInfo DclInfo = DclIFU.GetMonitorMutStatisticsData();
+            CMutStatisticsDataInfo DclInfo = DclLink.GetMonitorMutStatisticsData();
             List<CMutStatisticsDataDtl> DlstDtl = DclInfo.GetMutStatisticsData().GetMutStatisticsDataDtl();
             if (DclInfo.GetErrorCode() != EErrorCode.NORMAL || DlstDtl.Count == 0)
             {
@@ -912,6 +918,7 @@ namespace SDManager2.ViewModels
             {
                 DclIFU.ClosePort();
                 DclIFU = null;
+                DclAppInfo.DbIsMonitoring = false;
             }
             if (DclDlg.GetSelectedButton() == ESelectedButton.OK)
             {

@@ -215,5 +215,37 @@ namespace SDManager2.Tests
                 Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.DclSettingParameterCtrl.CheckCRCforWrite(CMainWindowViewModel.DclSettingParameter, 2));
             }
         }
+
+        [Fact]
+        public void SettingFileOpenedWhileConnectedIsWrittenToTheSensor()
+        {
+            using (var DclLink = new CIFUStubLink())
+            {
+                CIFU DclIFU = Connect(DclLink);
+                Assert.Equal(EErrorCode.NORMAL, DclIFU.SetSensorMode(ESensorMode.SETTING_USER, ESensorMode.NORMAL, ""));
+                Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.ReadFromSensor(ESensorMode.NONE));
+                CMainWindowViewModel.DclAppInfo.DISelectChannel = 1;
+                string DstrSaved = CMainWindowViewModel.DclSettingParameter.GetPowerOnTime(1).GetPowerOnTimeThreshold();
+                string DstrFile = TempFile();
+                try
+                {
+                    Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.SaveSettingFile(DstrFile));
+                    CMainWindowViewModel.DclSettingParameter.GetPowerOnTime(1).SetPowerOnTimeThreshold("12345");
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.WriteSettingParameter(CMainWindowViewModel.DclSettingParameter, ESensorMode.SETTING_USER, 2));
+                    Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.ReadFromSensor(ESensorMode.NONE));
+
+                    // File > Open, then Sensor > Write (CSettingListViewModel: CRC check, write)
+                    Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.LoadSettingFile(DstrFile));
+                    Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.DclSettingParameterCtrl.CheckCRCforWrite(CMainWindowViewModel.DclSettingParameter, 2));
+                    Assert.Equal(EErrorCode.NORMAL, DclIFU.WriteSettingParameter(CMainWindowViewModel.DclSettingParameter, ESensorMode.SETTING_USER, 2));
+                    Assert.Equal(EErrorCode.NORMAL, CMainWindowViewModel.ReadFromSensor(ESensorMode.NONE));
+                    Assert.Equal(DstrSaved, CMainWindowViewModel.DclSettingParameter.GetPowerOnTime(1).GetPowerOnTimeThreshold());
+                }
+                finally
+                {
+                    System.IO.File.Delete(DstrFile);
+                }
+            }
+        }
     }
 }
