@@ -109,6 +109,14 @@ namespace SDManager2.ViewModels
         }
 
         /// <summary>
+        /// 設定を編集できるモードか (チャンネル毎の指定光軸の設定に使う)
+        /// </summary>
+        public bool IsEditableMode
+        {
+            get { return this.isEditableMode; }
+        }
+
+        /// <summary>
         /// Restore到背景資料狀態 Command
         /// </summary>
         private ICommand recoverStatusCommand = null;
@@ -1910,6 +1918,7 @@ namespace SDManager2.ViewModels
             {
                 this.isEditableMode = true;
             }
+            this.RaisePropertyChanged("IsEditableMode");
 
             if (intChannelIndex == 0)
             {

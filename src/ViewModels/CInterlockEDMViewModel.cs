@@ -275,10 +275,10 @@ namespace SDManager2.ViewModels
 
             //オンラインで、教示中でない場合
             //新規一時保存CH0のみ
-            if ((!CMainWindowViewModel.DclAppInfo.IsOffline) && (CMainWindowViewModel.DclAppInfo.DeSensorMode != Common.Setting.ESensorMode.TEACHING_TOOL))
+            if ((!CMainWindowViewModel.DclAppInfo.IsOffline) && (CMainWindowViewModel.DclAppInfo.DeSensorMode != Common.Setting.ESensorMode.SETTING_ADMIN) && (CMainWindowViewModel.DclAppInfo.DeSensorMode != Common.Setting.ESensorMode.TEACHING_TOOL))
             {
-                // Online outside TEACHING_TOOL mode, the page is locked. Offline, or in that mode,
-                // it is editable only on channel 0; for example, offline on channel 2 gives false.
+                // Online outside SETTING_ADMIN and TEACHING_TOOL modes, the page is locked. Offline, or in
+                // those modes, it is editable only on channel 0; for example, offline on channel 2 gives false.
                 IsUiEnable = false;
             }
             else if (diChannel == 0)

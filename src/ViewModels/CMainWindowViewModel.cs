@@ -104,7 +104,7 @@ namespace SDManager2.ViewModels
         /// <summary>
         /// 分解能低減光軸数 (チャンネル毎)
         /// </summary>
-        public static string[] DstrReducedBeams = { "0", "0", "0" };
+        public static string[] DstrReducedBeams = { CFltBlanking.CstrMinBeamsNum, CFltBlanking.CstrMinBeamsNum, CFltBlanking.CstrMinBeamsNum };
 
         /// <summary>
         /// 設定を編集できるモードか
@@ -631,6 +631,8 @@ namespace SDManager2.ViewModels
             DclVmEndCapLamp = new CAuxEndCapLampViewModel();
             DclVmReducedResolution = new CReducedResolutionViewModel();
             DclVmSlowResponse = new CSlowResponseViewModel();
+            // 作成時に監視機能を設定へ書き込むので, 起動時に一度だけ作り, 開くたびに InitData で読み直す
+            DclVmFltBlanking = new CFltBlankingViewModel();
 
             this.UpdateStatus();
         }
@@ -707,7 +709,7 @@ namespace SDManager2.ViewModels
                 case EFuncViewType.INTERFERENCE_LIGHT_CHART: DclVm = DclVmInterferenceLightChart = new CInterferenceLightChartViewModel(); DclView = () => new SDManager2.View.CInterferenceLightChart(); break;
                 case EFuncViewType.INTERFERENCE_LIGHT_LIST: DclVm = DclVmInterferenceLightList = new CInterferenceLightListViewModel(); DclView = () => new SDManager2.View.CInterferenceLightList(); break;
                 case EFuncViewType.FIX_BLANKING: DclVm = DclVmFixBlanking = new CFixBlankingViewModel(); DclVmFixBlanking.InitData(); DclView = () => new SDManager2.View.CFixBlanking(); break;
-                case EFuncViewType.FLT_BLANKING: DclVm = DclVmFltBlanking = new CFltBlankingViewModel(); DclVmFltBlanking.InitData(); DclView = () => new SDManager2.View.CFltBlanking(); break;
+                case EFuncViewType.FLT_BLANKING: DclVm = DclVmFltBlanking; DclVmFltBlanking.InitData(); DclView = () => new SDManager2.View.CFltBlanking(); break;
                 case EFuncViewType.WARNING_ZONE: DclVm = DclVmWarningZone = new CWarningZoneViewModel(); DclVmWarningZone.InitData(); DclView = () => new SDManager2.View.CWarningZone(); break;
                 case EFuncViewType.MUT_OVERRIDE: DclVm = DclVmMutOverride = new CMutOverrideViewModel(); DclVmMutOverride.InitData(); DclView = () => new SDManager2.View.CMutOverride(); break;
                 case EFuncViewType.AUX_END_CAP_LAMP: DclVm = DclVmEndCapLamp = new CAuxEndCapLampViewModel(); DclVmEndCapLamp.InitData(); DclView = () => new SDManager2.View.CAuxEndCapLamp(); break;

@@ -642,7 +642,7 @@ namespace SDManager2.ViewModels
             set
             {
                 this.SetTimeValue(value, CMutFunc.CstrMinOvrdTimeLim, CMutFunc.CstrMaxOvrdTimeLim, "D0",
-                    DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrOvrdTimeLim = DstrValue);
+                    DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrOvrdTimeLim = DstrValue, CMutFunc.CstrExInfiOvrdTimeLim);
                 this.RaisePropertyChanged("OverrideTimeLimit");
             }
         }
@@ -687,8 +687,8 @@ namespace SDManager2.ViewModels
             get { return CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax; }
             set
             {
-                this.SetTimeValue(value, CMutFunc.CstrMinMutInputTimeLimMax, CMutFunc.CstrMaxMutInputTimeLimMax, "F1",
-                    DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax = DstrValue);
+                this.SetTimeValue(value, CMutFunc.CstrMinMutInputTimeLimMax, CMutFunc.CstrExMaxMutInputTimeLimMax, "F1",
+                    DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax = DstrValue, CMutFunc.CstrExInfiMutInputTimeLimMax);
                 this.RaisePropertyChanged("T1Max");
             }
         }
@@ -702,7 +702,7 @@ namespace SDManager2.ViewModels
             set
             {
                 this.SetTimeValue(value, CMutFunc.CstrMinMutTimeLim, CMutFunc.CstrMaxMutTimeLim, "D0",
-                    DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutTimeLim = DstrValue);
+                    DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutTimeLim = DstrValue, CMutFunc.CstrExInfiMutTimeLim);
                 this.RaisePropertyChanged("T2");
             }
         }
@@ -715,7 +715,7 @@ namespace SDManager2.ViewModels
             get { return CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputWaveDistortionMaxTime; }
             set
             {
-                this.SetTimeValue(value, CMutFunc.CstrMinMutInputWaveDistortionMaxTime, CMutFunc.CstrMaxMutInputWaveDistortionMaxTime, "F1",
+                this.SetTimeValue(value, CMutFunc.CstrMinMutInputWaveDistortionMaxTime, CMutFunc.CstrExMaxMutInputWaveDistortionMaxTime, "F1",
                     DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputWaveDistortionMaxTime = DstrValue);
                 this.RaisePropertyChanged("T3");
             }
@@ -729,7 +729,7 @@ namespace SDManager2.ViewModels
             get { return CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutEndWaitTime; }
             set
             {
-                this.SetTimeValue(value, CMutFunc.CstrMinMutEndWaitTime, CMutFunc.CstrMaxMutEndWaitTime, "F1",
+                this.SetTimeValue(value, CMutFunc.CstrMinMutEndWaitTime, CMutFunc.CstrExMaxMutEndWaitTime, "F1",
                     DstrValue => CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutEndWaitTime = DstrValue);
                 this.RaisePropertyChanged("T4");
             }
@@ -860,7 +860,7 @@ namespace SDManager2.ViewModels
             this.selectedMutType = EMutType.STANDARD_1_CLOSS;
 
             this.ListAllowableBeam = new List<string>();
-            for (int DiBeam = Int32.Parse(CMutFunc.CstrMinDynamicMutAllowableBeam); DiBeam <= Int32.Parse(CMutFunc.CstrMaxDynamicMutAllowableBeam); DiBeam++)
+            for (int DiBeam = Int32.Parse(CMutFunc.CstrMinDynamicMutAllowableBeam); DiBeam <= Int32.Parse(CMutFunc.CstrExMaxDynamicMutAllowableBeam); DiBeam++)
             {
                 this.ListAllowableBeam.Add(DiBeam.ToString("D"));
             }
@@ -1019,12 +1019,13 @@ namespace SDManager2.ViewModels
         /// <param name="DstrMax">最大値</param>
         /// <param name="DstrFormat">書式 (整数は D0、0.1 秒単位は F1)</param>
         /// <param name="DclSet">設定先</param>
+        /// <param name="DstrInfinite">範囲外でも設定できる無限の値 (なければ null)</param>
         /// <returns>設定したら true</returns>
-        private bool SetTimeValue(string DstrValue, string DstrMin, string DstrMax, string DstrFormat, Action<string> DclSet)
+        private bool SetTimeValue(string DstrValue, string DstrMin, string DstrMax, string DstrFormat, Action<string> DclSet, string DstrInfinite = null)
         {
             decimal DdValue;
             if (DstrValue != null && decimal.TryParse(DstrValue, out DdValue)
-                && DdValue >= decimal.Parse(DstrMin) && DdValue <= decimal.Parse(DstrMax))
+                && ((DdValue >= decimal.Parse(DstrMin) && DdValue <= decimal.Parse(DstrMax)) || (DstrInfinite != null && DdValue == decimal.Parse(DstrInfinite))))
             {
                 if (DstrFormat == "D0")
                 {

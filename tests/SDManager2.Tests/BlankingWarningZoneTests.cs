@@ -184,6 +184,13 @@ namespace SDManager2.Tests
         // ---- the limitation rules under the pages' confirm ----
 
         [Fact]
+        public void FloatingMonitoringChoicesListWithoutTheLockoutDisabledCode()
+        {
+            Assert.Equal(new[] { EFltMonFuncSetting.DISABLED, EFltMonFuncSetting.LOCKOUT, EFltMonFuncSetting.FIX_BLANKING_ZONE_DISABLED },
+                CFltMonFuncInfo.Create().Select(DclInfo => DclInfo.DeMonFuncType).ToArray());
+        }
+
+        [Fact]
         public void FixConfirmRefusesOverlapsAndZonesMadeOnlyOfAllowedBeams()
         {
             Reset(1, 0);

@@ -122,6 +122,20 @@ namespace SDManager2.Tests
             Assert.StartsWith("0100", CMainWindowViewModel.DclSettingParameter.GetInterlockSetting().GetDataText());
         }
 
+        [Theory]
+        [InlineData(ESensorMode.SETTING_ADMIN, true)]
+        [InlineData(ESensorMode.SETTING_USER, false)]
+        public void InterlockPageOnlineIsEditableInAdminMode(ESensorMode DeMode, bool DbEditable)
+        {
+            Reset(0);
+            CMainWindowViewModel.DclAppInfo.IsOffline = false;
+            CMainWindowViewModel.DclAppInfo.DeSensorMode = DeMode;
+            CInterlockEDMViewModel DclVm = new CInterlockEDMViewModel();
+            DclVm.InitData();
+
+            Assert.Equal(DbEditable, DclVm.IsUiEnable);
+        }
+
         [Fact]
         public void NpnAndSlowResponseChosenEndInTheirTexts()
         {
@@ -308,6 +322,23 @@ namespace SDManager2.Tests
             Assert.Equal(CMutFunc.CstrInitMutInputTimeLimMax, DclMutFunc.DstrMutInputTimeLimMax);
             Assert.Equal(0.3m.ToString("F1"), DclMutFunc.DstrMutInputTimeLimMin);
             Assert.Contains(Resources.Msg_Value_Range_NG + CMutFunc.CstrMinMutTimeLim + " - " + CMutFunc.CstrMaxMutTimeLim, Messages);
+        }
+
+        [Fact]
+        public void ExtendedAndInfiniteMutingTimesOfTheDataAreTaken()
+        {
+            Reset(0);
+            CMutOverrideViewModel DclVm = MutPage();
+            DclVm.T1Max = "60";
+            DclVm.T2 = "0";
+            DclVm.T3 = "4";
+            DclVm.T4 = "20";
+            DclVm.OverrideTimeLimit = "0";
+
+            CMutFunc DclMutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
+            Assert.Equal(new[] { CMutFunc.CstrExMaxMutInputTimeLimMax, CMutFunc.CstrExInfiMutTimeLim, CMutFunc.CstrExMaxMutInputWaveDistortionMaxTime, CMutFunc.CstrExMaxMutEndWaitTime, CMutFunc.CstrExInfiOvrdTimeLim },
+                new[] { DclMutFunc.DstrMutInputTimeLimMax, DclMutFunc.DstrMutTimeLim, DclMutFunc.DstrMutInputWaveDistortionMaxTime, DclMutFunc.DstrMutEndWaitTime, DclMutFunc.DstrOvrdTimeLim });
+            Assert.Equal(CMutFunc.CstrExMaxDynamicMutAllowableBeam, DclVm.ListAllowableBeam.Last());
         }
 
         [Fact]

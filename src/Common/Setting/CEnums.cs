@@ -107,7 +107,7 @@ namespace SDManager2.Common.Setting
     /// <summary>
     /// フローティングブランキング監視機能
     /// </summary>
-    public enum EFltMonFuncSetting { DISABLED, LOCKOUT, FIX_BLANKING_ZONE_DISABLED, LOCKOUT_DISABLED, FAULT_IGNORED }
+    public enum EFltMonFuncSetting { DISABLED, LOCKOUT, FIX_BLANKING_ZONE_DISABLED, LOCKOUT_DISABLED, FAULT_IGNORED = LOCKOUT_DISABLED }
 
     /// <summary>
     /// フローティングブランキングのモード
