@@ -160,7 +160,7 @@ namespace SDManager2.View
 					} ) );
 				}
 
-				if ( m_DclWorker.CancellationPending == true )
+				if ( ( (BackgroundWorker)DclSender ).CancellationPending == true )
 				{
 					DeErrorCd = CMainWindowViewModel.DclIFU.RequestOutputaStop();	// CH出力停止要求
 					break;

@@ -131,7 +131,7 @@ namespace SDManager2.View
                 }
 
                 // バックグラウンド処理中止
-                if (m_DclWorker.CancellationPending == true)
+                if (((BackgroundWorker)DclSender).CancellationPending == true)
                 {
                     DeErrorCode = ViewModels.CMainWindowViewModel.DclIFU.RequestOutputaStop();
                     break;

@@ -96,7 +96,7 @@ namespace SDManager2.View
                     }));
                 }
 
-                if (m_DclWorker.CancellationPending)
+                if (((BackgroundWorker)DclSender).CancellationPending)
                 {
                     // エラー発生時以外は別コマンド実行可能
                     DeErrorCode = CMainWindowViewModel.DclIFU.RequestOutputaStop();

@@ -83,6 +83,8 @@ namespace SDManager2.View
       // スレッド設定
       CMutSixSigmaAnalyze.DclWorkerThred.DoWork += this.DrawNormalDistributionGraph;
       CMutSixSigmaAnalyze.DclWorkerThred.WorkerSupportsCancellation = true;
+      // 画面を閉じたらこの画面のグラフ更新を外す (次の画面のグラフ更新が動くように)
+      this.Unloaded += (DclSender, DclArgs) => CMutSixSigmaAnalyze.DclWorkerThred.DoWork -= this.DrawNormalDistributionGraph;
     }
     #endregion Constructor
 

@@ -166,7 +166,7 @@ namespace SDManager2.View
 		                    }));
                 }
 
-                if (m_DclWorker.CancellationPending)
+                if (((BackgroundWorker)DclSender).CancellationPending)
                 {
                     DeError = CMainWindowViewModel.DclIFU.RequestOutputaStop();
                     break;

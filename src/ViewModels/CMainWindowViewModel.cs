@@ -697,6 +697,7 @@ namespace SDManager2.ViewModels
         {
             this.StopCurrentWorker();
             DstrCurrentVmName = "";
+            bool DbFromOtherPage = this.DeCurrentView != DeView;
             this.DeCurrentView = DeView;
             this.CurrentPage = null;
             object DclVm = null;
@@ -724,7 +725,10 @@ namespace SDManager2.ViewModels
                 case EFuncViewType.MUT_ONE_DATA_MONITOR: // 画面の作成時にセンサから読むので, 接続中だけ開く
                     if (DclIFU != null) { DclVm = DclVmMutOneDataMonitor = new CMutOneDataMonitorViewModel(); DclView = () => new SDManager2.View.CMutOneDataMonitor(); }
                     break;
-                case EFuncViewType.MUT_SIX_SIGMA_ANALYZE: DclVm = DclVmMutSixSigmaAnalyze = DclVmMutSixSigmaAnalyze ?? new CMutSixSigmaAnalyzeViewModel(); DclVmMutSixSigmaAnalyze.InitData(); DclView = () => new SDManager2.View.CMutSixSigmaAnalyze(); break;
+                case EFuncViewType.MUT_SIX_SIGMA_ANALYZE: // 同じ画面を開き直すとき (読込後など) は取得した行を残す
+                    DclVm = DclVmMutSixSigmaAnalyze = DclVmMutSixSigmaAnalyze ?? new CMutSixSigmaAnalyzeViewModel();
+                    if (DbFromOtherPage) { DclVmMutSixSigmaAnalyze.InitData(); }
+                    DclView = () => new SDManager2.View.CMutSixSigmaAnalyze(); break;
             }
             if (DclVm == null)
             {

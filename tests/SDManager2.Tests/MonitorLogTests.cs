@@ -187,6 +187,20 @@ namespace SDManager2.Tests
         }
 
         /// <summary>
+        /// The status page reads the supply voltage that the read stored as whole millivolts.
+        /// </summary>
+        [Fact]
+        public void StatusPageReadsTheSupplyVoltageOfTheSensor()
+        {
+            WithSensor(ESensorMode.SETTING_USER, DclIFU =>
+            {
+                // CSttsInfoViewModel.InitData
+                string DstrVoltage = CMainWindowViewModel.DclSensorSttsInfo.GetPowerSupplyVoltage();
+                Assert.Equal("24.0", (Convert.ToInt32(DstrVoltage) / 1000m).ToString("F1"));
+            });
+        }
+
+        /// <summary>
         /// The maintenance page's power-on time reset clears the sensor's counter (the page shows
         /// it cleared and the sensor reads it back cleared); the cumulative time is kept.
         /// </summary>

@@ -1,7 +1,7 @@
 /*
  * Sensor status information area (130 bytes), read after the sensor status output request:
  * 110 flag bytes ("00"/"01", in the order of CdlstFlag), then power-on time (4 bytes, quarter
- * hours), load open/close count (4), supply voltage (2, 0.1 V), response time ms (2) and us (4),
+ * hours), load open/close count (4), supply voltage (2, 0.1 V; stored in mV), response time ms (2) and us (4),
  * CPU A blanking and interlock setting (1 + 1), CPU B blanking and interlock setting (1 + 1).
  * Numbers are little endian.
  */
@@ -40,7 +40,7 @@ namespace SDManager2.IFU.Command
                 }
                 DclInfo.SetPowerOnTime((CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos, 8)) / 4m).ToString("F2"));
                 DclInfo.SetLoadOpenCloseCnt(CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos + 8, 8)).ToString("D"));
-                DclInfo.SetPowerSupplyVoltage((CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos + 16, 4)) / 10m).ToString("F1"));
+                DclInfo.SetPowerSupplyVoltage((CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos + 16, 4)) * 100).ToString("D"));
                 DclInfo.SetResponseTimeMs(CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos + 20, 4)).ToString("D"));
                 DclInfo.SetResponseTimeUs(CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos + 24, 8)).ToString("D"));
                 DclInfo.SetCpuABlankingSetting((int)CAreaCmd.GetLittleEndian(DstrData.Substring(DiPos + 32, 2)));
