@@ -204,8 +204,8 @@ namespace SDManager2.Common
         protected static int CiMuteIndecatorRedAddr = 16;
         protected static int CiIndecatorOrangeAddr = 32;
         protected static int CiMuteIndecatorOrangeAddr = 48;
-        protected static int CiIndecatorGreenAddr = 62;
-        protected static int CiMuteIndecatorGreen = 78;
+        protected static int CiIndecatorGreenAddr = 64;
+        protected static int CiMuteIndecatorGreen = 80;
 
         // Indicator item sizes
         protected static int CiSizeofFuncPriority = 2;
