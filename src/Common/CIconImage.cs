@@ -16,6 +16,12 @@ namespace SDManager2.Common
         private static extern int ExtractIconEx (string szFile, int nIconIndex, out IntPtr phiconLarge, out IntPtr phiconSmall, int nIcons);
 
         /// <summary>
+        /// アイコンハンドルを破棄
+        /// </summary>
+        [DllImport("User32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
+        /// <summary>
         /// アイコン画像を取得
         /// </summary>
         /// <param name="DiIconIndex">アイコンのインデックス番号</param>
@@ -39,6 +45,8 @@ namespace SDManager2.Common
             jpgEncoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bSource));
             System.IO.MemoryStream jpgStream = new System.IO.MemoryStream();
             jpgEncoder.Save(jpgStream);
+            DestroyIcon(large);
+            DestroyIcon(small);
 
             System.Windows.Media.Imaging.BitmapImage bitmapImage = new System.Windows.Media.Imaging.BitmapImage();
 
