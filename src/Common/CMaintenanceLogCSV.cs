@@ -36,7 +36,7 @@ namespace SDManager2.Common
             {
                 Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
                 dlg.FileName = SDManager2.ViewModels.CMainWindowViewModel.GetYearMonthDate() + "_MaintenanceLog.csv";
-                dlg.InitialDirectory = System.IO.Path.GetDirectoryName("C:\\");
+                dlg.InitialDirectory = "C:\\";
                 dlg.Filter = "csv files(*.csv)|*.csv|All files(*.*)|*.*";
                 dlg.Title = SDManager2.Properties.Resources.Save_Dlg_Title;
                 bool? resultDlg = dlg.ShowDialog();
@@ -45,9 +45,9 @@ namespace SDManager2.Common
                     SDManager2.ViewModels.CMainWindowViewModel.ActionForTeachInModeDelegate(() => WriteCSV(dlg.FileName));
                 }//if true
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, SDManager2.Properties.Resources.Save_Dlg_Title, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

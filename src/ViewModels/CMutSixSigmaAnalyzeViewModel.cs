@@ -1556,7 +1556,7 @@ namespace SDManager2.ViewModels
             dlg.FileName = CMainWindowViewModel.GetYearMonthDate() + "_MutingLog";
 
             //ファイル保存ダイアログボックスの初期ディレクトリ
-            dlg.InitialDirectory = System.IO.Path.GetDirectoryName(@"C:\");
+            dlg.InitialDirectory = @"C:\";
 
             //ファイルの種類
             dlg.FilterIndex = 1;
@@ -1671,9 +1671,9 @@ namespace SDManager2.ViewModels
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    //何もしない
+                    MessageBox.Show(ex.Message, CommonResource.Save_Dlg_Title, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 finally
                 {
