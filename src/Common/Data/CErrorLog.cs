@@ -34,7 +34,7 @@ namespace SDManager2.Common.Data
                 }
             );
 
-            if(DlstErrorLogDtl_CPUA.Count > 50)
+            if(DclErrorLogDtl != null || DlstErrorLogDtl_CPUA.Count > 50)
             {
                 DlstErrorLogDtl_CPUA.RemoveAll(
                     delegate(CErrorLogDtl target)
@@ -78,7 +78,7 @@ namespace SDManager2.Common.Data
                 }
             );
 
-            if (DlstErrorLogDtl_CPUB.Count > 50)
+            if (DclErrorLogDtl != null || DlstErrorLogDtl_CPUB.Count > 50)
             {
                 DlstErrorLogDtl_CPUB.RemoveAll(
                     delegate(CErrorLogDtl target)
