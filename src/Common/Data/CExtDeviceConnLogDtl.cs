@@ -92,7 +92,7 @@ namespace SDManager2.Common.Data
         {
             byte[] aDbyData = new byte[CiConnDeviceAddressStart - CiIntgPowerOnTimeStart];
             Array.Copy(DbyBytes, CiIntgPowerOnTimeStart, aDbyData, 0, aDbyData.Length);
-            DstrIntgPowerOnTime = aDbyData[0].ToString("X8");
+            DstrIntgPowerOnTime = System.Text.Encoding.ASCII.GetString(aDbyData);
 
             aDbyData = new byte[CiReservedStart - CiConnDeviceAddressStart];
             Array.Copy(DbyBytes, CiConnDeviceAddressStart, aDbyData, 0, aDbyData.Length);
