@@ -117,7 +117,7 @@ namespace SDManager2.Common.Data
             DclPnpNpnSelectSetting = new CPnpnpnFunc();
         }
 
-        public CSettingParameter(SDManager2.Common.Setting.ESensorSpecial DeSensorSpecial)
+        public CSettingParameter(SDManager2.Common.Setting.ESensorSpecial DeSensorSpecial) : this()
         {
             if ((DeSensorSpecial == SDManager2.Common.Setting.ESensorSpecial.RR_STANDARD)
                 || (DeSensorSpecial == SDManager2.Common.Setting.ESensorSpecial.RR_02TS))
