@@ -92,9 +92,10 @@ namespace SDManager2.Graph
         /// </summary>
         public void IsClose()
         {
-            // The saved point is kept, so a later call at that same point only updates the text of
-            // the hidden tooltip. It shows again only once the point changes.
+            // The saved point is cleared, so the next call reopens the tooltip at its point,
+            // even when that point is the same as before.
             DttBeamInfo.IsOpen = false;
+            DpTmpMouse = new Point(double.NaN, double.NaN);
         }
     }
 }
