@@ -649,12 +649,20 @@ namespace SDManager2.Graph
             {
                 // 全てクリア
                 canvas.Children.Clear();
+                lights.Children.Clear();
                 lights.Width = canvas.Width;
                 lights.Height = canvas.Height;
                 canvas.Children.Add(lights);
 
                 // Canvasそのものを取り替え
-                this.DrawSettingArea();
+                if (IsF3SGRR)
+                {
+                    this.DrawSettingAreaF3SGRR();
+                }
+                else
+                {
+                    this.DrawSettingArea();
+                }
                 this.DrawFrame();
                 this.DrawBar();
                 this.DrawAxisX(ViewBeams);
