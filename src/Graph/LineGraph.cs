@@ -22,12 +22,12 @@ namespace SDManager2.Graph
 
         static Comparison<Elements> SortYVal = delegate(Elements a, Elements b)
         {
-            return (int)a.ydata - (int)b.ydata;
+            return a.ydata.CompareTo(b.ydata);
         };
 
         static Comparison<Elements> SortXVal = delegate(Elements a, Elements b)
         {
-            return (int)a.xdata - (int)b.xdata;
+            return a.xdata.CompareTo(b.xdata);
         };
 
         private Canvas canvas;
@@ -61,12 +61,14 @@ namespace SDManager2.Graph
             LnWaku.Y2 = DdMargin;
             LnWaku.X1 = DdDefaultWidth / 2;
             LnWaku.X2 = DdDefaultWidth / 2;
+            LnWaku.Stroke = System.Windows.Media.Brushes.LightGray;
             canvas.Children.Add(LnWaku);
 
             //点線のパターンを作成する
             var dc = new DoubleCollection();
             dc.Add(5);
             dc.Add(2);
+            LnWaku.StrokeDashArray = dc;
         }
 
         
