@@ -450,7 +450,14 @@ namespace SDManager2.Graph
             {
                 CreateFrame(r);                             //フレーム作成
                 CreateIncidentLevel(DiInBeams, r);          //IncidentのLv
-                CreateArea(DiInBeams, r);
+                if (IsF3SGRR)
+                {
+                    CreateAreaF3SGRR(DiInBeams, r);
+                }
+                else
+                {
+                    CreateArea(DiInBeams, r);
+                }
                 CreateText(DiInBeams, r);                   //テキストを作成
                 CreateLevelText(DiInBeams, r);              //テキストを作成
             }
