@@ -268,7 +268,7 @@ namespace SDManager2.Graph
 
             // 扇形の線端
             LineSegment dclLineSegment_SectorEnd = new LineSegment();
-            dclLineSegment_SectorEnd.Point = new Point(ddPoint_X, ddPoint_Y);
+            dclLineSegment_SectorEnd.Point = new Point(0, 0);
 
             // 扇形パスの終点指定
             ArcSegment dclArcSegment_SectorEnd = new ArcSegment();
@@ -280,7 +280,7 @@ namespace SDManager2.Graph
             if (arcSweepDirection == SweepDirection.Clockwise)
             {
                 // 1.値が半分より大きいほど IsLargeArc を trueにすると大きく見える
-                if (((maxValue / 2) < (endArcPointValue - startArcPointValue)))
+                if (((maxValue / 2) < (endArcPointValue - startArcPointValue + (endArcPointValue < startArcPointValue ? maxValue : 0))))
                 {
                     dclArcSegment_SectorEnd.IsLargeArc = true;
                 }
@@ -292,7 +292,7 @@ namespace SDManager2.Graph
             else
             {
                 // 1.値が半分より大きいほど IsLargeArc を trueにすると小さく見える
-                if (((maxValue / 2) < (endArcPointValue - startArcPointValue)))
+                if (((maxValue / 2) < (endArcPointValue - startArcPointValue + (endArcPointValue < startArcPointValue ? maxValue : 0))))
                 {
                     dclArcSegment_SectorEnd.IsLargeArc = false;
                 }
