@@ -579,6 +579,11 @@ namespace SDManager2.IFU
                     {
                         DeErrorCode = GetLocalParam2nd(iii, ref DclSettingParameterInfo);
                     }
+
+                    if (DeErrorCode != EErrorCode.NORMAL)
+                    {
+                        break;
+                    }
                 }
             }
 
@@ -792,6 +797,10 @@ namespace SDManager2.IFU
             {
                 CSensorBaiscInformationCmd.AnalyzeResCommand(DclResCommandInfo.GetCommand(), DeCommandType, DiChannel, ref DclSensorBasicInfo);
             }
+            else
+            {
+                DclSensorBasicInfo.SetErrorCode(DclResCommandInfo.GetErrorCode());
+            }
         }
 
         public CSensorBasicInfo GetSenserBasicInfo(int DiConnectCnt)
@@ -803,6 +812,11 @@ namespace SDManager2.IFU
             for (int iii = 0; iii < DiConnectCnt; iii++)
             {
                 GetSenserBasicInfoCh(iii, ref DclSensorBasicInfo);
+
+                if (DclSensorBasicInfo.GetErrorCode() != EErrorCode.NORMAL)
+                {
+                    break;
+                }
             }
 
             m_DclMutex.ReleaseMutex();
@@ -1204,7 +1218,6 @@ namespace SDManager2.IFU
                             }
                             else
                             {
-                                DclMutStatisticsDataInfo.SetErrorCode(DclResCommandInfo.GetErrorCode());
                                 break;
                             }
                         }
@@ -2064,12 +2077,20 @@ namespace SDManager2.IFU
                     {
                         DiResTimeout = CiResTimeoutChangeAdmin;
                     }
+                    else
+                    {
+                        DiResTimeout = DiReTimeoutOther;
+                    }
                     break;
 
                 case ECommandType.CMD_OPE_C_OPE_MODE_CHG_SET_ADMIN:  // 運転顯ｰﾄﾞ[設定管理者]
                     if (DeSensorMode == ESensorMode.SETTING_USER)
                     {
                         DiResTimeout = CiResTimeoutChangeAdmin;
+                    }
+                    else
+                    {
+                        DiResTimeout = DiReTimeoutOther;
                     }
                     break;
                 case ECommandType.CMD_OPE_C_DATA_ENABLE:  // ﾃﾞｰﾀ有効化
@@ -2094,13 +2115,13 @@ namespace SDManager2.IFU
 
             DateTime DdtCurrentTime = System.DateTime.Now;
             TimeSpan DtsDiff = DdtCurrentTime - DdtSendTime;
-            int DiDiffMil = (DtsDiff.Seconds * 1000) + DtsDiff.Milliseconds;
+            int DiDiffMil = (int)Math.Min(DtsDiff.TotalMilliseconds, int.MaxValue);
 
             while (DiDiffMil < DiMinCommInterval)
             {
                 DdtCurrentTime = System.DateTime.Now;
                 DtsDiff = DdtCurrentTime - DdtSendTime;
-                DiDiffMil = (DtsDiff.Seconds * 1000) + DtsDiff.Milliseconds;
+                DiDiffMil = (int)Math.Min(DtsDiff.TotalMilliseconds, int.MaxValue);
             }
 
             DdtPreSendTime = System.DateTime.Now;
@@ -2132,7 +2153,7 @@ namespace SDManager2.IFU
                     {
                         DdtCurrentTime = System.DateTime.Now;
                         DtsDiff = DdtCurrentTime - DdtPreSendTime;
-                        DiDiffMil = (DtsDiff.Seconds * 1000) + DtsDiff.Milliseconds;
+                        DiDiffMil = (int)Math.Min(DtsDiff.TotalMilliseconds, int.MaxValue);
 
                         if (DiDiffMil >= DiCommTimeOut)
                         {
@@ -2142,7 +2163,7 @@ namespace SDManager2.IFU
                         else
                         {
                             DtsDiff = DdtCurrentTime - DdtSendTime;
-                            DiDiffMil = (DtsDiff.Seconds * 1000) + DtsDiff.Milliseconds;
+                            DiDiffMil = (int)Math.Min(DtsDiff.TotalMilliseconds, int.MaxValue);
 
                             if (DiDiffMil >= DiResTimeout)
                             {
@@ -2350,36 +2371,42 @@ namespace SDManager2.IFU
             }
 
             Thread.Sleep(50);
-            DeCommandType = ECommandType.CMD_STR_READ_SOFT_VER;
-
-            DstrRequestCommand = CStringReadCmd.GetRequestCommand(DeCommandType);
-            DclResCommandInfo = ExecSendCommand(DstrRequestCommand, DeCommandType, DiChannel, ESensorMode.NONE);
-            DeErrorCode = DclResCommandInfo.GetErrorCode();
-
             if (DeErrorCode == EErrorCode.NORMAL)
             {
-                DeErrorCode = CStringReadCmd.AnalyzeResCommand(DclResCommandInfo.GetCommand(), DeCommandType, ref DstrResCommand);
+                DeCommandType = ECommandType.CMD_STR_READ_SOFT_VER;
+
+                DstrRequestCommand = CStringReadCmd.GetRequestCommand(DeCommandType);
+                DclResCommandInfo = ExecSendCommand(DstrRequestCommand, DeCommandType, DiChannel, ESensorMode.NONE);
+                DeErrorCode = DclResCommandInfo.GetErrorCode();
 
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
-                    DclStringArea.SetSoftVer(DstrResCommand);
+                    DeErrorCode = CStringReadCmd.AnalyzeResCommand(DclResCommandInfo.GetCommand(), DeCommandType, ref DstrResCommand);
+
+                    if (DeErrorCode == EErrorCode.NORMAL)
+                    {
+                        DclStringArea.SetSoftVer(DstrResCommand);
+                    }
                 }
             }
 
             Thread.Sleep(50);
-            DeCommandType = ECommandType.CMD_STR_READ_SERIAL_NUM;
-
-            DstrRequestCommand = CStringReadCmd.GetRequestCommand(DeCommandType);
-            DclResCommandInfo = ExecSendCommand(DstrRequestCommand, DeCommandType, DiChannel, ESensorMode.NONE);
-            DeErrorCode = DclResCommandInfo.GetErrorCode();
-
             if (DeErrorCode == EErrorCode.NORMAL)
             {
-                DeErrorCode = CStringReadCmd.AnalyzeResCommand(DclResCommandInfo.GetCommand(), DeCommandType, ref DstrResCommand);
+                DeCommandType = ECommandType.CMD_STR_READ_SERIAL_NUM;
+
+                DstrRequestCommand = CStringReadCmd.GetRequestCommand(DeCommandType);
+                DclResCommandInfo = ExecSendCommand(DstrRequestCommand, DeCommandType, DiChannel, ESensorMode.NONE);
+                DeErrorCode = DclResCommandInfo.GetErrorCode();
 
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
-                    DclStringArea.SetSerialNum(DstrResCommand);
+                    DeErrorCode = CStringReadCmd.AnalyzeResCommand(DclResCommandInfo.GetCommand(), DeCommandType, ref DstrResCommand);
+
+                    if (DeErrorCode == EErrorCode.NORMAL)
+                    {
+                        DclStringArea.SetSerialNum(DstrResCommand);
+                    }
                 }
             }
 

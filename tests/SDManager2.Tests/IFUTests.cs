@@ -233,6 +233,7 @@ namespace SDManager2.Tests
             {
                 Assert.Equal(EErrorCode.NORMAL, DclLink.DclIFU.OpenPort(DclLink.DstrLink));
                 Assert.Equal(DeExpected, DclLink.DclIFU.GetControllerStts().GetErrorCode());
+                Assert.Equal(DeExpected, DclLink.DclIFU.GetSenserBasicInfo(1).GetErrorCode());
             }
         }
     }
