@@ -303,6 +303,7 @@ namespace SDManager2.SettingParameterCtrl
             {
                 // 設定ファイルのエラーがあった場合
                 DeErrCode = EErrorCode.SETTING_PARAM_READ_FILE_ERROR;
+                DclFileStream.Close();
             }
 
             // エラー状態じゃないかを確認。
@@ -571,6 +572,7 @@ namespace SDManager2.SettingParameterCtrl
             {
                 // 設定ファイルのエラーがあった場合
                 DeErrCode = EErrorCode.SETTING_PARAM_READ_FILE_ERROR;
+                DclFileStream.Close();
             }
 
             // エラー状態じゃないかを確認。
@@ -841,6 +843,7 @@ namespace SDManager2.SettingParameterCtrl
             {
                 // 設定ファイルのエラーがあった場合
                 DeErrCode = EErrorCode.SETTING_PARAM_READ_FILE_ERROR;
+                DclFileStream.Close();
             }
 
             // エラー状態じゃないかを確認。
@@ -1098,6 +1101,7 @@ namespace SDManager2.SettingParameterCtrl
             {
                 // 設定ファイルのエラーがあった場合
                 DeErrCode = EErrorCode.SETTING_PARAM_READ_FILE_ERROR;
+                DclFileStream.Close();
             }
 
             // エラー状態じゃないかを確認。
@@ -1137,11 +1141,12 @@ namespace SDManager2.SettingParameterCtrl
         public EErrorCode SaveFile(string DstrFilePath, CSettingParameter DclParam, int DiChannel, ESensorVer DeTargetVer, ESensorSysVer DeSysVer)
         {
             EErrorCode DeErrCode = EErrorCode.NORMAL;
+            FileStream DclFileStream = null;
 
             try
             {
                 // 書き込むファイルを作る
-                FileStream DclFileStream = new FileStream(DstrFilePath, FileMode.Create, FileAccess.Write);
+                DclFileStream = new FileStream(DstrFilePath, FileMode.Create, FileAccess.Write);
                 BinaryWriter DclWriter = new BinaryWriter(DclFileStream);
 
                 // データの書き込み
@@ -1202,6 +1207,11 @@ namespace SDManager2.SettingParameterCtrl
             {
                 // 設定ファイルの保存にエラーがあった場合
                 DeErrCode = EErrorCode.SETTING_PARAM_WRITE_FILE_ERROR;
+                if (DclFileStream != null)
+                {
+                    try { DclFileStream.Close(); }
+                    catch (IOException) { }
+                }
             }
             return DeErrCode;
         }
