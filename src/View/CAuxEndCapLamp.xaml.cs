@@ -50,6 +50,8 @@ namespace SDManager2.View
         private Int32 m_DiLineNum2 = 0;
         /// <summary>TeahingInfoの結果を保持するリスト</summary>
         List<String> DlstTeachInArea = new List<String>();
+        /// <summary>DlstTeachInAreaの排他用オブジェクト</summary>
+        private readonly Object m_DclTeachInLock = new Object();
         /// <summary>前回の実行対象</summary>
         Int32 DiPreTarget = 15;
 
@@ -323,6 +325,8 @@ namespace SDManager2.View
             outDclIncidentLightLv = CMainWindowViewModel.DclIFU.GetIncidentLightLv(DiTarget);
 
             DeErrNo = outDclIncidentLightLv.GetErrorCode();
+            lock (m_DclTeachInLock)
+            {
 
             if (DeErrNo == EErrorCode.DIALOG_OK)
             {
@@ -361,6 +365,7 @@ namespace SDManager2.View
                 }
             }
 
+            }
             return DeErrNo;
 
 
@@ -369,6 +374,8 @@ namespace SDManager2.View
         // TeachingInfo描画情報を破棄する
         private void InitTeachInAreaList()
         {
+            lock (m_DclTeachInLock)
+            {
             if (DlstTeachInArea != null)
             {
                 DlstTeachInArea.Clear();
@@ -377,6 +384,7 @@ namespace SDManager2.View
             for (Int32 DiLoop = 0; DiLoop < 256; DiLoop++)
             {
                 DlstTeachInArea.Add("0");
+            }
             }
 
         }
@@ -656,7 +664,10 @@ namespace SDManager2.View
          **********************************************************************/
         private List<String> GetTeachInArea()
         {
-            return DlstTeachInArea;
+            lock (m_DclTeachInLock)
+            {
+                return new List<String>(DlstTeachInArea);
+            }
         }
         /***********************************************************************
          * @brief   設定エリア描画処理
