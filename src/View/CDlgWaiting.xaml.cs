@@ -42,13 +42,13 @@ namespace SDManager2.View
                 m_DclWorker.Dispose();
             }
 
-            isComplete = true;
+            isComplete = e.Error == null;
             Close();
         }
 
         protected override void OnClosing(CancelEventArgs e)
         {
-            if (!isComplete)
+            if (!isComplete && m_DclWorker.IsBusy)
             {
                 e.Cancel = true;
             }
