@@ -118,7 +118,9 @@ namespace SDManager2.View
 
 				if ( DiTarget != DiPreTarget )
 				{
-					DclChartGraph.InitPeakBottom( DiBeams );
+					Dispatcher.Invoke(
+						System.Windows.Threading.DispatcherPriority.Normal,
+						new Action( () => DclChartGraph.InitPeakBottom( DiBeams ) ) );
 					DiPreTarget = DiTarget;
 				}
 				

@@ -99,7 +99,7 @@ namespace SDManager2.View
                 if (DiTarget != DiPreTarget)
                 {
                     // グラフ表示用のビームをクリアする
-                    DclListGraph.InitPeakBottom(DiBeams);
+                    this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => DclListGraph.InitPeakBottom(DiBeams)));
                     DiPreTarget = DiTarget;
                     // グラフを作り直す
 

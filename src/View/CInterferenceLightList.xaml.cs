@@ -74,7 +74,7 @@ namespace SDManager2.View
                 //センサが異なる場合、グラフを初期化
                 if (DiTarget != DiPreTarget)
                 {
-                    DclListGraph.InitPeakBottom(DiBeams);
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new System.Action(() => DclListGraph.InitPeakBottom(DiBeams)));
                     DiPreTarget = DiTarget;
                     //画面表示がぶれないようUIスレッドで処理する
                     Dispatcher.Invoke(DispatcherPriority.Normal, new System.Action(delegate()

@@ -114,7 +114,7 @@ namespace SDManager2.View
 
                 // センサー番号に変化があるかを確認する
                 if(DiTarget != DiPreTarget){
-                    this.DclChartGraph.InitPeakBottom(DiBeams);
+                    this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => this.DclChartGraph.InitPeakBottom(DiBeams)));
                     DiPreTarget = DiTarget;
                 }
 
