@@ -302,6 +302,7 @@ namespace SDManager2.View
                 }
                 catch (System.Exception DclException)
                 {
+                    System.Diagnostics.Trace.WriteLine(DclException.ToString());
                 }
 
                     //継続時処理待機
