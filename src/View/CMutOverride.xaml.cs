@@ -130,6 +130,10 @@ namespace SDManager2.View
                 DlstTeachInArea.Add("0");
             }
 
+            if (m_DclWorker != null)
+            {
+                m_DclWorker.CancelAsync();
+            }
             m_DclWorker = new BackgroundWorker();
             m_DclWorker.DoWork += new DoWorkEventHandler(OnDoWorkChart);
             m_DclWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnRunWorkerCompletedChart);
@@ -140,6 +144,7 @@ namespace SDManager2.View
             // ScrollChanged also fires when the viewport size changes, so the handler resizes the
             // chart whenever the control is resized.
             this.scrollViewer1.ScrollChanged += new ScrollChangedEventHandler(this.OnScrollChanged);
+            TbxMeasurementTime.LostFocus += (s, args) => TbxMeasurementTime_TextChanged(s, null);
 
             // No layout has run yet in the constructor, so the viewport usually reports 0 and the
             // 540 x 390 minimum is used.
@@ -211,21 +216,22 @@ namespace SDManager2.View
         /// </summary>
         private void OnDoWorkChart(object DclSender, DoWorkEventArgs DclEvent)
         {
+            BackgroundWorker DclWorker = (BackgroundWorker)DclSender;
             Thread.Sleep(1000);
 
-            while (!m_DclWorker.CancellationPending)
+            while (!DclWorker.CancellationPending)
             {
                 // ÇöÀç °°Àº È­¸éÀÌ ¾Æ´Ñ °æ¿ì Thread¸¦ ÀÌ¿ëÇÏÁö ¾Ê¾Æµµ µÈ´Ù.
                 if (!CMainWindowViewModel.IsVisibillityOtherPageDelegate())
                 {
-                    m_DclWorker.CancelAsync();
+                    DclWorker.CancelAsync();
                 }
 
                 int DiTarget = CMainWindowViewModel.DclAppInfo.DISelectChannel;
                 int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiTarget).DiBeamsNum;
 
                 CIncidentLightLv DclIncidentLightLv = new CIncidentLightLv();
-                // Reading also rewrites the blocked-beam list, here on the worker thread.
+                // Reading also rewrites the blocked-beam list, on the UI thread.
                 EErrorCode DeErrorCode = GetIncidentLightLv(out DclIncidentLightLv);
 
                 if (DeErrorCode == EErrorCode.EEC_NORMAL)
@@ -305,6 +311,8 @@ namespace SDManager2.View
 
                 // InitTeachInAreaList always leaves 256 entries, so unless the sensor has 256
                 // beams the list is rebuilt on each call and entries from diBeams up stay "0".
+                this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, (System.Action)delegate
+                {
                 if (this.DlstTeachInArea.Count != diBeams)
                 {
                     this.InitTeachInAreaList();
@@ -327,6 +335,7 @@ namespace SDManager2.View
                         this.DlstTeachInArea.Insert(i, "0");
                     }
                 }
+                });
             }
 
             return DeErrorCode;
@@ -780,9 +789,18 @@ namespace SDManager2.View
         private void TbxMeasurementTime_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Reformats to one decimal (1 gives "1.0", 2.37 gives "2.4") and stores it in the
-            // muting settings. decimal.Parse throws on empty or non-numeric text.
-            TbxMeasurementTime.Text = decimal.Parse(TbxMeasurementTime.Text).ToString("F1");
-            CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrDynamicMutMeasurementTime = TbxMeasurementTime.Text;
+            // muting settings. Empty or non-numeric text is left as typed, and the text is
+            // reformatted only once the box loses focus.
+            decimal DdTime;
+            if (!decimal.TryParse(TbxMeasurementTime.Text, out DdTime))
+            {
+                return;
+            }
+            if (!TbxMeasurementTime.IsKeyboardFocusWithin)
+            {
+                TbxMeasurementTime.Text = DdTime.ToString("F1");
+            }
+            CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrDynamicMutMeasurementTime = DdTime.ToString("F1");
         }
 
         /// <summary>
