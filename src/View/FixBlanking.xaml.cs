@@ -206,6 +206,8 @@ namespace SDManager2.View
                 int[] iTarValue = new int[250];
                 iTarValue = outDclIncidentLightLv.GetIncidentLightLv();
 
+                lock (DlstTeachInArea)
+                {
                 if (DlstTeachInArea.Count != DiBeams)
                 {
                     InitTeachInAreaList(DiBeams);
@@ -224,6 +226,7 @@ namespace SDManager2.View
                         DlstTeachInArea.Insert(i, "0"); // 有効エリア
                     }
                 }
+                }
             }
             return eResevedCode;
         }
@@ -233,13 +236,16 @@ namespace SDManager2.View
         /// <param name="DiBeams"></param>
         private void InitTeachInAreaList(int DiBeams)
         {
-            if (DlstTeachInArea != null)
+            lock (DlstTeachInArea)
             {
-                DlstTeachInArea.Clear();
-            }
-            for (int i = 0; i < DiBeams; i++)
-            {
-                DlstTeachInArea.Add("0");
+                if (DlstTeachInArea != null)
+                {
+                    DlstTeachInArea.Clear();
+                }
+                for (int i = 0; i < DiBeams; i++)
+                {
+                    DlstTeachInArea.Add("0");
+                }
             }
         }
         /// <summary>
@@ -498,7 +504,11 @@ namespace SDManager2.View
         /// <returns></returns>
         private List<string> GetTeachInArea()
         {
-            List<string> outDlststr = new List<string>(DlstTeachInArea);
+            List<string> outDlststr;
+            lock (DlstTeachInArea)
+            {
+                outDlststr = new List<string>(DlstTeachInArea);
+            }
 
             return outDlststr;
         }
@@ -539,7 +549,8 @@ namespace SDManager2.View
                 }
                 m_DdChartPoint1 = DclChartGraph.CreateLineForChartOfBeamNum(m_DiLineNum1 + 1, LINE1, DiBeams);
                 m_DdChartPoint2 = DclChartGraph.CreateLineForChartOfBeamNum(m_DiLineNum2 + 2, LINE2, DiBeams);
-                if (int.Parse(VmFb.SelectedGraphBeam) <= 0)
+                int DiGraphBeam;
+                if (!int.TryParse(VmFb.SelectedGraphBeam, out DiGraphBeam) || DiGraphBeam <= 0)
                 {
                     VmFb.SelectedGraphBeam = "1";
                 }
