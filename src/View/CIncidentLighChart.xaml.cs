@@ -185,6 +185,11 @@ namespace SDManager2.View
 			{
 				m_DclWorker.Dispose();
 			}
+			// 異常終了時は出力停止を要求する
+			if ( DclEvent.Error != null )
+			{
+				CMainWindowViewModel.DclIFU.RequestOutputaStop();
+			}
 			( DataContext as CIncidentLighChartViewModel ).BtnName = Properties.Resources.IncidentLight_Start;
 
 			DclTooTip.IsClose();

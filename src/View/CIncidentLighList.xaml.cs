@@ -154,6 +154,11 @@ namespace SDManager2.View
             {
                 m_DclWorker.Dispose();
             }
+            // 異常終了時は出力停止を要求する
+            if (DclEvent.Error != null)
+            {
+                ViewModels.CMainWindowViewModel.DclIFU.RequestOutputaStop();
+            }
 
             // ボタンの名前を変更する
             ((ViewModels.CIncidentLighListViewModel)this.DataContext).BtnName = Properties.Resources.IncidentLight_Start;

@@ -117,6 +117,11 @@ namespace SDManager2.View
             {
                 m_DclWorker.Dispose();
             }
+            // 異常終了時は出力停止を要求する
+            if (DclEvent.Error != null)
+            {
+                CMainWindowViewModel.DclIFU.RequestOutputaStop();
+            }
             (this.DataContext as CInterferenceLightListViewModel).BtnName = Properties.Resources.InterferenceLight_Start;	//"計測開始";
         }
 

@@ -134,7 +134,7 @@ namespace SDManager2.View
                                 // 選択ビーム情報の設定
                                 int iSelectedGraphBeam;
                                 bool Result = int.TryParse((this.DataContext as CInterferenceLightChartViewModel).SelectedGraphBeam, out iSelectedGraphBeam);
-                                if(!Result)
+                                if(!Result || iSelectedGraphBeam > DiBeams)
                                 {
                                     iSelectedGraphBeam = DiBeams;
                                     (this.DataContext as CInterferenceLightChartViewModel).SelectedGraphBeam = iSelectedGraphBeam.ToString("D");
@@ -185,6 +185,11 @@ namespace SDManager2.View
             if (m_DclWorker.IsBusy)
             {
                 m_DclWorker.Dispose();
+            }
+            // 異常終了時は出力停止を要求する
+            if (DclEvent.Error != null)
+            {
+                CMainWindowViewModel.DclIFU.RequestOutputaStop();
             }
             // ボタン名
             (this.DataContext as CInterferenceLightChartViewModel).BtnName = Properties.Resources.InterferenceLight_Start;
