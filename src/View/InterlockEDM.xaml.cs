@@ -31,6 +31,9 @@ namespace SDManager2.View
 
 			// スライダの大きい変更を制御する値を取得または設定
 			SldDelayTime.LargeChange = 0.1;
+
+			// 入力終了時に表示を整形
+			TbxDelayTime.LostFocus += (s, args) => AllowableDelayTime_TextChanged(s, null);
 		}
 
 		// 許容遅れ時間のテキストが変更された時に発生
@@ -40,11 +43,17 @@ namespace SDManager2.View
 
 			if( Double.TryParse(TbxDelayTime.Text, out dblAllowDelayTime) )
 			{
-				TbxDelayTime.Text = decimal.Parse(TbxDelayTime.Text).ToString("F1");
+				if (!TbxDelayTime.IsKeyboardFocusWithin)
+				{
+					TbxDelayTime.Text = dblAllowDelayTime.ToString("F1");
+				}
 			}
 			else
 			{
-				TbxDelayTime.Text = SDManager2.Common.Data.CEDMSetting.CstrInitAllowDelayTime;
+				if (!TbxDelayTime.IsKeyboardFocusWithin)
+				{
+					TbxDelayTime.Text = SDManager2.Common.Data.CEDMSetting.CstrInitAllowDelayTime;
+				}
 				Double.TryParse(SDManager2.Common.Data.CEDMSetting.CstrInitAllowDelayTime, out dblAllowDelayTime);
 			}
 
