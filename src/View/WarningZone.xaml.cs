@@ -250,6 +250,8 @@ namespace SDManager2.View
 
                 DaiTmp = outDclIncidentLightLv.GetIncidentLightLv();
 
+                lock (DlstTeachInArea)
+                {
                 // 20141007 #ベータ不具合15、DlstTeachInAreaの中身がおかしくなってたので再確認
                 if (DlstTeachInArea.Count != DiBeams)
                 {
@@ -269,6 +271,7 @@ namespace SDManager2.View
                         DlstTeachInArea.Insert(i, "0");
                     }
                 }
+                }
             }
             return DeRet;
         }
@@ -276,6 +279,8 @@ namespace SDManager2.View
 
         private void InitTeachInAreaList(int DiBeams)
         {
+            lock (DlstTeachInArea)
+            {
             // 20141007 #ベータ不具合15対応
             if (DlstTeachInArea != null)
             {
@@ -284,6 +289,7 @@ namespace SDManager2.View
             for (int i = 0; i < DiBeams; i++)
             {
                 DlstTeachInArea.Add("0");
+            }
             }
         }
 
@@ -494,7 +500,10 @@ namespace SDManager2.View
 
         private List<string> GetTeachInArea()
         {
-            return DlstTeachInArea;
+            lock (DlstTeachInArea)
+            {
+                return new List<string>(DlstTeachInArea);
+            }
         }
 
         // 指定の参照領域を示すラインの描画
