@@ -2206,7 +2206,7 @@ namespace SDManager2.ViewModels
                     this.IsAuxRevurseOutEnable = false;
                     this.IsAuxRevurseOutDisable = true;
                 }
-                this.SelectOutOpeModeAux = DdicOutOpeModeMap[clAux.GetOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeAux = GetDicOpeModeMap(clAux.GetOutputModeStts().ToString("X"));
                 this.SelectOutPatternAux = clAux.GetOutputPattern();
 
                 //EndLamp Function
@@ -2220,7 +2220,7 @@ namespace SDManager2.ViewModels
                     this.IsLampRedOutLogicEnable = false;
                     this.IsLampRedOutLogicDisable = true;
                 }
-                this.SelectOutOpeModeLampRed = DdicOutOpeModeMap[clLampRed.GetOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeLampRed = GetDicOpeModeMap(clLampRed.GetOutputModeStts().ToString("X"));
                 this.SelectOutPatternLampRed = clLampRed.GetOutputPattern();
 
                 if (clLampOrange.GetOutputLogicSetting() == EOutputLogicSetting.REVERSAL_ENABLED)
@@ -2233,7 +2233,7 @@ namespace SDManager2.ViewModels
                     this.IsLampOrangeOutLogicEnable = false;
                     this.IsLampOrangeOutLogicDisable = true;
                 }
-                this.SelectOutOpeModeLampOrange = DdicOutOpeModeMap[clLampOrange.GetOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeLampOrange = GetDicOpeModeMap(clLampOrange.GetOutputModeStts().ToString("X"));
                 this.SelectOutPatternLampOrange = clLampOrange.GetOutputPattern();
 
                 if (clLampGreen.GetOutputLogicSetting() == EOutputLogicSetting.REVERSAL_ENABLED)
@@ -2246,7 +2246,7 @@ namespace SDManager2.ViewModels
                     this.IsLampGreenOutLogicEnable = false;
                     this.IsLampGreenOutLogicDisable = true;
                 }
-                this.SelectOutOpeModeLampGreen = DdicOutOpeModeMap[clLampGreen.GetOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeLampGreen = GetDicOpeModeMap(clLampGreen.GetOutputModeStts().ToString("X"));
                 this.SelectOutPatternLampGreen = clLampGreen.GetOutputPattern();
             }
             else
@@ -2262,7 +2262,7 @@ namespace SDManager2.ViewModels
                     this.IsAuxRevurseOutEnable = false;
                     this.IsAuxRevurseOutDisable = true;
                 }
-                this.SelectOutOpeModeAux = DdicOutOpeModeMap[clAux.GetMuteOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeAux = GetDicOpeModeMap(clAux.GetMuteOutputModeStts().ToString("X"));
                 this.SelectOutPatternAux = clAux.GetMuteOutputPattern();
 
                 //EndLamp Function
@@ -2276,7 +2276,7 @@ namespace SDManager2.ViewModels
                     this.IsLampRedOutLogicEnable = false;
                     this.IsLampRedOutLogicDisable = true;
                 }
-                this.SelectOutOpeModeLampRed = DdicOutOpeModeMap[clLampRed.GetMuteOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeLampRed = GetDicOpeModeMap(clLampRed.GetMuteOutputModeStts().ToString("X"));
                 this.SelectOutPatternLampRed = clLampRed.GetMuteOutputPattern();
 
                 if (clLampOrange.GetMuteOutputLogicSetting() == EOutputLogicSetting.REVERSAL_ENABLED)
@@ -2290,7 +2290,7 @@ namespace SDManager2.ViewModels
                     this.IsLampOrangeOutLogicDisable = true;
                 }
 
-                this.SelectOutOpeModeLampOrange = DdicOutOpeModeMap[clLampOrange.GetMuteOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeLampOrange = GetDicOpeModeMap(clLampOrange.GetMuteOutputModeStts().ToString("X"));
                 this.SelectOutPatternLampOrange = clLampOrange.GetMuteOutputPattern();
 
                 if (clLampGreen.GetMuteOutputLogicSetting() == EOutputLogicSetting.REVERSAL_ENABLED)
@@ -2303,7 +2303,7 @@ namespace SDManager2.ViewModels
                     this.IsLampGreenOutLogicEnable = false;
                     this.IsLampGreenOutLogicDisable = true;
                 }
-                this.SelectOutOpeModeLampGreen = DdicOutOpeModeMap[clLampGreen.GetMuteOutputModeStts().ToString("X")];
+                this.SelectOutOpeModeLampGreen = GetDicOpeModeMap(clLampGreen.GetMuteOutputModeStts().ToString("X"));
                 this.SelectOutPatternLampGreen = clLampGreen.GetMuteOutputPattern();
             }
         }
