@@ -365,6 +365,16 @@ namespace SDManager2.ViewModels
                             LoadSwitchingFrequency = dclLoadOpenCloseCntLogInfo.GetLoadOpenCloseCntLog().GetLoadOpenCloseCntLogDtl().GetLoadOpenCloseCnt();
                             AccumulatedLoadSwitchingFrequency = dclLoadOpenCloseCntLogInfo.GetLoadOpenCloseCntLog().GetIntgLoadOpenCloseCntLogDtl().GetLoadOpenCloseCnt();
                         }
+                        else
+                        {
+                            // ログ通信NG
+                            PowerOnTime = "";
+                            AccumulatedPowerOnTime = "";
+                            LoadSwitchingFrequency = "";
+                            AccumulatedLoadSwitchingFrequency = "";
+                            // エラーコード
+                            CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Properties.Resources.WarMess_CommunicationFail);
+                        }
                     });
 
 
