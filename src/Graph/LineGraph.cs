@@ -81,7 +81,7 @@ namespace SDManager2.Graph
             for (int i = 0; i < DlstData.Count(); i++)
             {
                 //データの格納
-                double data = (double)DlstData[i];
+                double data = DlstData[i];
                 //正規分布の式で、そのデータの座標値を算出する
 
                 //Y座標
