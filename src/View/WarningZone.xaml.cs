@@ -252,14 +252,13 @@ namespace SDManager2.View
 
                 lock (DlstTeachInArea)
                 {
-                // 20141007 #ベータ不具合15、DlstTeachInAreaの中身がおかしくなってたので再確認
+                // DlstTeachInAreaの中身を再確認
                 if (DlstTeachInArea.Count != DiBeams)
                 {
                     InitTeachInAreaList(DiBeams);
                 }
                 for (i = 0; i < DiBeams; i++)
                 {
-                    //#3336対策
                     if ((DaiTmp[i] <= Int32.Parse(DclOperatingRange.GetOFFThreshold()))/*受光LVがOFF閾値以下の場合、入射状態*/)
                     {
                         DlstTeachInArea.RemoveAt(i);
@@ -281,7 +280,6 @@ namespace SDManager2.View
         {
             lock (DlstTeachInArea)
             {
-            // 20141007 #ベータ不具合15対応
             if (DlstTeachInArea != null)
             {
                 DlstTeachInArea.Clear();
@@ -339,15 +337,13 @@ namespace SDManager2.View
             //DLL.     設定パラメタ参照.   下記参照   浮遊物体検出エリア
             SDManager2.Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
 
-            //20131028 #169_ 浮遊機能ON/OFF設定対応
+            //浮遊機能ON/OFF設定
             if (CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget])
             {
-                //#170対応
                 DclFltBlanking_0.SetFuncSetting(true);
             }
             else
             {
-                //#170対応
                 DclFltBlanking_0.SetFuncSetting(false);
             }
 
@@ -417,7 +413,6 @@ namespace SDManager2.View
                 DclChartGraph.CreateGraph(DiBeams, BeamsNum, CMainWindowViewModel.IsRRSensor(DiTarget));
                 DclChartScale.CreateGraph();
 
-                // #3108対応
                 if (m_DclWorker.IsBusy)
                 {
                     //ベータ１不具合 #8 教示栄養が0d白色で表示する
@@ -534,7 +529,6 @@ namespace SDManager2.View
             }
             else
             {
-                //#2196対応
                 if (DclModel.SelectedTopBeam == null)
                 {
                     DclModel.SelectedTopBeam = "0";
@@ -550,7 +544,6 @@ namespace SDManager2.View
                 m_DiLineNum1 = DiSelectedBeam;
             }
 
-            //#2196対応
             if (Int32.Parse(DclModel.SelectedGraphBeam) <= 0)
             {
                 DclModel.SelectedGraphBeam = "1";
