@@ -316,7 +316,7 @@ namespace SDManager2.View
 
         // Indexを選択してできたＩＥＮＵＭＥＲＡＴＯＲをアレイに変換
         var DnInt = from DclRow in DgDataGrid.SelectedItems.OfType<MutAnalysisData>()
-                      select DgDataGrid.Items.IndexOf(DclRow);
+                      select DclViewModel.MutAnalysisDatas.IndexOf(DclRow);
         int[] DnInts = DnInt.ToArray();
 
         // Indexのアレイに、渡ってきた行順を、順方向に並び替える。
